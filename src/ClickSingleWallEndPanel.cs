@@ -1,0 +1,6 @@
+/// <summary>
+/// Popup shown when a single wall is drawn.
+/// </summary>
+public class ClickSingleWallEndPanel : PopupPanel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 2D double-click on a wall (ChangeType "ClickWall").
+/// </summary>
+public class ClickWindowAndDoor : PopupPanel
+{
+}

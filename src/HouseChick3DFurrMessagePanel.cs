@@ -1,0 +1,6 @@
+/// <summary>
+/// 3D double-click on a floor or carpet.
+/// </summary>
+public class HouseChick3DFurrMessagePanel : PopupPanel
+{
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Dilitech.MLCAD.ME
+{
+    /// <summary>
+    /// The bottom-right menu of the 2D view.
+    /// </summary>
+    public class RightBottomBase : MonoBehaviour
+    {
+        /// <summary> Refreshes the menu each time it is shown: back in place after a slide. </summary>
+        public virtual void Init()
+        {
+            transform.localPosition = Vector3.zero;
+        }
+    }
+}
