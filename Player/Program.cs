@@ -13,6 +13,11 @@ public static class Program
     {
         string persistent = args.Length > 0 ? args[0] : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".interior-design");
         Scenes.Setup(persistent);
+        if (args.Length > 1)
+        {
+            // The service address, when it is not the settings file's.
+            LantaviaService.UnityToService.serviceUrl = args[1];
+        }
         PlayerHost.LoadFirstScene();
         Frames(2);
         string line;

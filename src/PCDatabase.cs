@@ -4,7 +4,6 @@ using System.IO;
 using UnityEngine;
 using Microsoft.Data.Sqlite;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Local product database: SQLite file persistentDataPath/APP/Person/app.sqlite3. Products are kept
@@ -73,12 +72,7 @@ public class PCDatabase
                 string sql = (keepExisting ? "INSERT OR IGNORE" : "INSERT OR REPLACE") + " INTO Product (ID, Json) VALUES (@p0, @p1)";
                 foreach (ServiceResponseProductData product in products ?? new List<ServiceResponseProductData>())
                 {
-                    string json = JsonConvert.SerializeObject(product);
-                    string id = (string)JObject.Parse(json)["ID"];
-                    if (!string.IsNullOrEmpty(id))
-                    {
-                        Execute(connection, sql, id, json);
-                    }
+                    Execute(connection, sql, product.ID.ToString(), JsonConvert.SerializeObject(product));
                 }
                 Execute(connection, "COMMIT");
             }
