@@ -50,9 +50,11 @@ public static class Scenes
 
     static void BuildHouseLayout()
     {
-        Fill(Root("Engine", typeof(ShareMethods), typeof(CUserInterface), typeof(CHouse3D), typeof(CSencesController), typeof(RoomStyleAndType),
-            typeof(DrawRoomScript), typeof(WallCenterLineDrawScript), typeof(DrawLineTo2D), typeof(AutoSave), typeof(DownloadAndCreateAssect)));
-        Root("Camera3D", typeof(Camera), typeof(TBOrbit));
+        Fill(Root("Engine", typeof(ShareMethods), typeof(CUserInterface), typeof(CHouse3D), typeof(DrawRoomScript), typeof(WallCenterLineDrawScript),
+            typeof(DrawLineTo2D), typeof(AutoSave), typeof(DownloadAndCreateAssect)));
+        GameObject scene3D = Root("Scene3D");
+        Child(scene3D.transform, "Camera3D", typeof(Camera), typeof(TBOrbit));
+        scene3D.AddComponent<GlobalObject>();
         Fill(Root("HouseUIManger", typeof(HouseUIManger)));
         GameObject ui = Canvas(true);
         RightBottomPanel menu = PlayerHost.Find("Canvas/RightBottomPanel").GetComponent<RightBottomPanel>();
