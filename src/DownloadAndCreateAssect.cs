@@ -85,7 +85,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 Ray ray = new Ray(RotationToRay.transform.position, direction); //去中心点的向量
                 RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000f);
                 //取离出射点最近的点；为防止那个门和墙有镂空造成射线穿透，记录有在XNT的射线点
-                float Centerdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.localPosition);
+                float Centerdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.position);
                 var RecordPointdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.localPosition);
                 Vector3 RecordPoint = Vector3.zero;
                 //头两次有被挡住的点，获取最近点
@@ -104,7 +104,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                             continue;
                         }
                         // Vector2.Distance compares x and y only and drops z. Hits farther than
-                        // the reference distance are thrown away.
+                        // the centre (ray origin to centre, both world positions) are thrown away.
                         if (Vector2.Distance(RotationToRay.transform.position, item.point)> Centerdistance)//距离大于出射点距离，为了不超出窗户  
                         {
                             continue;
