@@ -18,6 +18,14 @@ public static class Program
             // The service address, when it is not the settings file's.
             LantaviaService.UnityToService.serviceUrl = args[1];
         }
+        if (args.Length > 2)
+        {
+            // Device values: graphics memory in MB, then optionally processor count and MHz (e.g. "256,2,1800").
+            int[] device = Array.ConvertAll(args[2].Split(','), int.Parse);
+            PlayerHost.graphicsMemorySize = device[0];
+            PlayerHost.processorCount = device.Length > 2 ? device[1] : (int?)null;
+            PlayerHost.processorFrequency = device.Length > 2 ? device[2] : (int?)null;
+        }
         PlayerHost.LoadFirstScene();
         Frames(2);
         string line;
@@ -35,7 +43,7 @@ public static class Program
         return 0;
     }
 
-    /// <summary> Runs one typed line: click PATH, type PATH TEXT, send OBJECT METHOD [ARG], frames N, show, quit. </summary>
+    /// <summary> Runs one typed line: click [PATH], type PATH TEXT, send OBJECT METHOD [ARG], frames N, show, quit. </summary>
     public static void Run(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
@@ -46,7 +54,7 @@ public static class Program
         switch (parts[0])
         {
             case "click":
-                PlayerHost.Click(Find(parts[1]));
+                PlayerHost.Click(parts.Length > 1 ? Find(parts[1]) : null); // no PATH: a click on no UI element
                 Frames(1);
                 break;
             case "type":
@@ -99,7 +107,7 @@ public static class Program
         }
     }
 
-    /// <summary> The active UI: each active object's path with its texts, toggles, fields and dropdowns. </summary>
+    /// <summary> The active UI: each active object's path with its texts, toggles, fields and dropdowns; then the quality settings. </summary>
     public static string Show()
     {
         var text = new System.Text.StringBuilder();
@@ -107,6 +115,7 @@ public static class Program
         {
             Show(root.transform, root.name, text);
         }
+        text.AppendLine("quality: " + QualitySettings.names[QualitySettings.GetQualityLevel()] + ", anti-aliasing " + QualitySettings.antiAliasing + ", texture limit " + QualitySettings.masterTextureLimit);
         return text.ToString();
     }
 

@@ -50,7 +50,7 @@ public static class Scenes
 
     static void BuildHouseLayout()
     {
-        Fill(Root("Engine", typeof(ShareMethods), typeof(CUserInterface), typeof(CHouse3D), typeof(DrawRoomScript), typeof(WallCenterLineDrawScript),
+        Fill(Root("Engine", typeof(ShareMethods), typeof(CUserInterface), typeof(CHouse3D), typeof(RoomStyleAndType), typeof(DrawRoomScript), typeof(WallCenterLineDrawScript),
             typeof(DrawLineTo2D), typeof(AutoSave), typeof(DownloadAndCreateAssect)));
         GameObject scene3D = Root("Scene3D");
         Child(scene3D.transform, "Camera3D", typeof(Camera), typeof(TBOrbit));
@@ -62,8 +62,8 @@ public static class Scenes
         menu.menu2dPanel.AddComponent<PanelMoveYEvent>();
         menu.menu3dPanel.AddComponent<PanelMoveYEvent>();
         RightBottom3DPanel menu3d = menu.menu3dPanel.AddComponent<RightBottom3DPanel>();
-        Fill(menu3d);
         menu3d.MenuTog = menu.menuTog;
+        Fill(menu3d);
         AIRoomPanel ai = PlayerHost.Find("Canvas/AIRoomPanel").GetComponent<AIRoomPanel>();
         ai.transform.SetParent(PlayerHost.Find("Canvas/LeftMenuManger").transform);
     }
@@ -90,6 +90,9 @@ public static class Scenes
         clients.customItemPrefab = Template("customItem", typeof(Image), typeof(Button));
         Widget(clients.customItemPrefab.transform, "Name", typeof(Text));
         Widget(clients.customItemPrefab.transform, "Time", typeof(Text));
+        // The page arrows are image buttons (clicked through EventTriggerListener).
+        clients.nextPage.AddComponent<Button>();
+        clients.previousPage.AddComponent<Button>();
 
         RenderImageTypePanel types = ui.GetComponentInChildren<RenderImageTypePanel>(true);
         types.prefab = Template("renderType", typeof(Image), typeof(Button));
@@ -104,6 +107,9 @@ public static class Scenes
         RenderImageLightPanel lights = ui.GetComponentInChildren<RenderImageLightPanel>(true);
         lights.lightPrefab = Template("lightItem", typeof(Image), typeof(Button));
         Widget(lights.lightPrefab.transform, "Text", typeof(Text));
+        // The spot/area tabs are text buttons: their label is on the button itself.
+        lights.transform.Find("spotBtn").gameObject.AddComponent<Text>();
+        lights.transform.Find("areaBtn").gameObject.AddComponent<Text>();
     }
 
     /// <summary> A template kept out of the scene, under an inactive root, as a prefab asset would be. </summary>

@@ -1116,6 +1116,7 @@ public class PCController : MonoBehaviour
         // stay consistent after login.
         CurrentRangeType = data.CustomerCurrentRangeType;
         CurrentRangeTypes = data.CustomerSupportRangeTypes;
+        ZFTools.CustomerID = data.CustomerID;
         ZFTools.SetYZAppMemberShipState(data.YZAppMemberShipExpiredOn, data.IsYZAppMemberShipExpired);
     }
 
@@ -4232,7 +4233,7 @@ public class PCController : MonoBehaviour
             path = Application.streamingAssetsPath + "\\";
             path = path.Replace("/", "\\");
         }
-        else if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.OSXPlayer)
+        else
         {
             path = Application.streamingAssetsPath + "/";
         }

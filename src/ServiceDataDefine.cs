@@ -100,6 +100,16 @@ public class SolutionDetailProductData
 // 获取菜单栏目返回数据类
 public class GetClientMeunMateResponseData : defaultData
 {
+    public List<ClientMenuData> Result { set; get; }//菜单，整个写入 clientMenuPath
+}
+
+// 菜单栏目
+public class ClientMenuData
+{
+    public int ID { set; get; }
+    public string Name { set; get; }
+    public int Sort { set; get; }
+    public List<ClientMenuData> Children { set; get; }
 }
 
 // 获取业主列表返回数据类
@@ -174,6 +184,7 @@ public class MutilDeviceLoginReponseData : defaultData
 
 public class MutilDeviceLoginReponseResultData
 {
+    public int CustomerID { set; get; }
     public int CustomerCurrentRangeType { set; get; }//0：办公 1：民用
     public int[] CustomerSupportRangeTypes { set; get; }
     public string YZAppMemberShipExpiredOn { set; get; }
@@ -327,7 +338,8 @@ namespace LantaviaClient
     public class GetAIRoomsReponseResultData : defaultData { }
     public class AIRoomTypeReponseResultData : defaultData { }
     public class GetRecommedProductResulstData : defaultData { }
-    public class GetRoomTypesResponseData : defaultData { }
+    public class GetRoomTypesResponseData : defaultData { public List<RoomTypeData> Result { set; get; } }
+    public class RoomTypeData { public int ID { set; get; } public string Name { set; get; } }
     public class ProductCategoryABCsReposneData : defaultData { }
     public class CategoryConfigResponseData : defaultData { }
     public class CategoryMetaReponseData : defaultData { }
@@ -335,7 +347,8 @@ namespace LantaviaClient
     public class ProductModelQCTestFailedResponseData : defaultData { }
     public class GetIntroductionReponseData : defaultData { }
     public class DelFavoriteResponeData : defaultData { }
-    public class GetRenderConfigReponseData : defaultData { }
+    public class GetRenderConfigReponseData : defaultData { public RenderConfigData Result { set; get; } }
+    public class RenderConfigData { public List<LightTypeData> SpotLights { set; get; } public List<LightTypeData> AreaLights { set; get; } }
     public class GetValidResolutionForRenderIDReponseData : defaultData { }
     public class RenderWithNewResolutionReponseData : defaultData { }
     public class GetRenderImageResponseResultData : defaultData { }

@@ -46,6 +46,7 @@ public class TopOpratePanel : UIBase
         set
         {
             goandReturnState = value;
+            ShareMethods.is3D = value;
             viewText.text = value ? "3D" : "2D";
         }
     }

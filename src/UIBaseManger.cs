@@ -25,10 +25,12 @@ public class UIBaseManger : MonoBehaviour
     void Start()
     {
         // The scene starts with the windows nobody has used yet hidden, and the main bars shown.
+        // Each is set up first, while still shown as the scene holds it.
         foreach (UIBase window in GetComponentsInChildren<UIBase>(true))
         {
             if (!window.Ready)
             {
+                window.InitOnce();
                 window.gameObject.SetActive(false);
             }
         }

@@ -378,6 +378,7 @@ namespace Backend
                 return Fail(mustBeRegistered.Value ? "This phone number is not registered" : "This phone number is already registered");
             }
             Codes[phone] = random.Next(100000, 1000000).ToString();
+            Console.WriteLine("SMS to " + phone + ": " + Codes[phone]);
             return Ok(new { Phone = phone });
         }
 

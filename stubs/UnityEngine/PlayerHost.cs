@@ -356,7 +356,11 @@ namespace UnityEngine
         {
             try
             {
-                m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+                // A message that returns IEnumerator runs as a coroutine, as in Unity.
+                if (m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null) is System.Collections.IEnumerator routine)
+                {
+                    ((MonoBehaviour)target).StartCoroutine(routine);
+                }
             }
             catch (Exception e)
             {
