@@ -69,8 +69,12 @@ public class SelectCutomerPanel : UIBase
 			UIBaseManger.GetWindow<CreateDesignCustomerPanel>().Open("");
         });
 		inputIndex.onEndEdit.AddListener((string a) => {
-			// int.Parse throws on empty or non-numeric text, so nothing is requested in that case.
-			int index = int.Parse(inputIndex.text);
+			// Empty or non-numeric text requests nothing.
+			int index;
+			if (!int.TryParse(inputIndex.text, out index))
+			{
+				return;
+			}
 			if(index <= 0)
 			{
 				pageIndex = 1;
