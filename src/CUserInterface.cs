@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using LitJson;
 using Athena.Calculte;
 using LantaviaService;
@@ -51,11 +50,9 @@ public class CUserInterface : MonoBehaviour
     public void fnLoadProgectList(string playU3DDataJson)
     {
         PlayU3DData data = JsonConvert.DeserializeObject<PlayU3DData>(playU3DDataJson);
-        DrawRoomScript draw = DrawRoomScript.drawRoomScript;
-        if (draw != null)
+        if (DrawRoomScript.drawRoomScript != null)
         {
-            draw.load2DOrGo3DScene = true;
-            draw.AppCurrentMode = data.UserCompanyRange == "民用" ? AppMode.HomeMode : AppMode.OfficeMode;
+            DrawRoomScript.drawRoomScript.AppCurrentMode = data.UserCompanyRange == "民用" ? AppMode.HomeMode : AppMode.OfficeMode;
         }
         HouseLayoutSolutionDto plan;
         if (string.IsNullOrEmpty(data.houseLayoutSolutionData))
@@ -73,10 +70,6 @@ public class CUserInterface : MonoBehaviour
         ShareMethods.is3D = false;
         AutoSave.beginAutoSaveTime = true;
         AutoSave.autoSaveCurTimer = 0f;
-        if (draw != null)
-        {
-            draw.load2DOrGo3DScene = false;
-        }
         fnSetLoading("0");
     }
 
@@ -223,27 +216,25 @@ public class CUserInterface : MonoBehaviour
     }
 
     /// <summary>
-    /// Room command from the 2D room dialog: "delete_Room" deletes the room, "sure_ChangeRoom"
-    /// applies its name and style. The room is paramsAry.gUID, else the last clicked room.
+    /// Room command (ChangeType) for the last clicked room: "delete_Room" deletes it, "sure_ChangeRoom"
+    /// applies its name and style.
     /// </summary>
     public void fnModify2DWall(string json)
     {
-        JObject command = JObject.Parse(json);
-        JToken param = command["paramsAry"];
-        string roomGUID = (string)param["gUID"] ?? ShareMethods.currentClickRoomGUID;
-        RoomDto room = ShareMethods.currentProgramData.RoomList.Find(item => item != null && item.gUID == roomGUID);
+        ChangeType command = JsonMapper.ToObject<ChangeType>(json);
+        RoomDto room = ShareMethods.currentProgramData.RoomList.Find(item => item != null && item.gUID == ShareMethods.currentClickRoomGUID);
         if (room == null)
         {
             return;
         }
-        if ((string)command["methodType"] == "delete_Room")
+        if (command.methodType == "delete_Room")
         {
             room.DeleteStatus = 1;
         }
         else
         {
-            room.name = (string)param["RoomName"];
-            room.roomStyleID = (int)param["roomStyleID"];
+            room.name = command.paramsAry.RoomName;
+            room.roomStyleID = command.paramsAry.roomStyleID;
         }
     }
 }

@@ -106,17 +106,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
         dtoDic.TryGetValue(waitingGUID, out dto);
         dtoDic.Remove(waitingGUID);
         ClearWaiting(pro, waitingGUID);
-        GameObject wall = null;
-        if (dto != null)
-        {
-            foreach (var item in CHouse3D.all3DWallParent)
-            {
-                if (item != null && item.name == dto.wallGUID)
-                {
-                    wall = item;
-                }
-            }
-        }
+        GameObject wall = dto == null ? null : CHouse3D.all3DWallParent.Find(item => item != null && item.name == dto.wallGUID);
         if (wall == null)
         {
             yield break;

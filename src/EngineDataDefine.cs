@@ -206,9 +206,11 @@ public class AroundData
 {
 }
 
-// 临摹图截图关系
+// 临摹图截图关系（保留引擎发来的所有字段）
 public class D3ProductScreenshotRelationshipDto
 {
+    [JsonExtensionData]
+    public Dictionary<string, JToken> Data { set; get; }
 }
 
 // 渲染json（保留所有字段）

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Room style and type catalogue, the light catalogue, and the render polling loop.
@@ -42,24 +41,16 @@ public class RoomStyleAndType : MonoBehaviour
         instance = this;
     }
 
-    /// <summary> The render configuration's Result holds SpotLights and AreaLights. </summary>
     void Start()
     {
         PCController.pcController.personGetRenderConfig(ZFTools.GetCustomerID(), (isSuccess, data) =>
         {
-            JToken result = Result(isSuccess, data);
-            if (result != null && result.Type == JTokenType.Object)
+            if (isSuccess && data.IsOperationSuccess && data.Result != null)
             {
-                SpotLightList = result["SpotLights"].ToObject<List<LightTypeData>>();
-                MianGuagnList = result["AreaLights"].ToObject<List<LightTypeData>>();
+                SpotLightList = data.Result.SpotLights;
+                MianGuagnList = data.Result.AreaLights;
             }
         });
-    }
-
-    /// <summary> The Result of a successful answer, whatever its data class declares it as. </summary>
-    private static JToken Result(bool isSuccess, defaultData data)
-    {
-        return isSuccess && data != null && data.IsOperationSuccess ? JObject.FromObject(data)["Result"] : null;
     }
 
     void OnDestroy()
@@ -95,24 +86,19 @@ public class RoomStyleAndType : MonoBehaviour
         return roomTypeCodes.TryGetValue(name, out code) ? code : 0;
     }
 
-    /// <summary>
-    /// Loads the room types of the current range; the answer's Result is a list of {ID, Name}.
-    /// The loading view the caller opened is closed when it arrives.
-    /// </summary>
+    /// <summary> Loads the room types of the current range; closes the loading view the caller opened. </summary>
     public void GetRoomType()
     {
         PCController.pcController.personProductGetRoomTypes(ZFTools.GetCustomerID(), PCController.CurrentRangeType, (isSuccess, data) =>
         {
-            JToken result = Result(isSuccess, data);
-            if (result != null && result.Type == JTokenType.Array)
+            if (isSuccess && data.IsOperationSuccess && data.Result != null)
             {
                 CurrentRangeType.Clear();
                 roomTypeCodes.Clear();
-                foreach (JToken item in result)
+                foreach (var item in data.Result)
                 {
-                    string name = (string)item["Name"];
-                    CurrentRangeType.Add(name);
-                    roomTypeCodes[name] = (int)item["ID"];
+                    CurrentRangeType.Add(item.Name);
+                    roomTypeCodes[item.Name] = item.ID;
                 }
             }
             ZFTools.CloseLoadingPanel();
