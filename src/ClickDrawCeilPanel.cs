@@ -6,17 +6,11 @@ using UnityEngine.UI;
 public class ClickDrawCeilPanel : UIBase
 {
     public Button sureBtn;
-    private bool drawState;
 
     /// <summary> True while drawing; confirming is possible once it is finished. </summary>
     public bool DrawState
     {
-        get { return drawState; }
-        set
-        {
-            drawState = value;
-            sureBtn.interactable = !value;
-        }
+        set { sureBtn.interactable = !value; }
     }
 
     public override void Init()

@@ -13,9 +13,6 @@ public class PictureLibraryPanel : PopupPanel
     public Transform itemParent;
     public Text progressText;
 
-    /// <summary> gUIDs of the pictures shown. </summary>
-    public List<string> Pictures = new List<string>();
-
     public override void Open(string str)
     {
         base.Open(str);
@@ -29,13 +26,10 @@ public class PictureLibraryPanel : PopupPanel
         {
             DestroyImmediate(itemParent.GetChild(i).gameObject);
         }
-        Pictures.Clear();
         foreach (JToken picture in JArray.Parse(json))
         {
-            string guid = (string)picture["gUID"];
-            Pictures.Add(guid);
             GameObject item = Instantiate(itemPrefab, itemParent);
-            item.name = guid;
+            item.name = (string)picture["gUID"];
             item.SetActive(true);
         }
     }
@@ -45,7 +39,6 @@ public class PictureLibraryPanel : PopupPanel
     {
         foreach (string guid in guids)
         {
-            Pictures.Remove(guid);
             Transform item = itemParent.Find(guid);
             if (item != null)
             {

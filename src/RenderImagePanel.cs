@@ -17,7 +17,6 @@ public class RenderImagePanel : PopupPanel
     /// <summary> False when the engine disables cloud rendering. </summary>
     public bool RenderState
     {
-        get { return renderBtn.interactable; }
         set { renderBtn.interactable = value; }
     }
 

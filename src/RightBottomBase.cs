@@ -8,7 +8,7 @@ namespace Dilitech.MLCAD.ME
     public class RightBottomBase : MonoBehaviour
     {
         /// <summary> Refreshes the menu each time it is shown: back in place after a slide. </summary>
-        public virtual void Init()
+        public void Init()
         {
             transform.localPosition = Vector3.zero;
         }

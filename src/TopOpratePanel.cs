@@ -15,7 +15,6 @@ public class TopOpratePanel : UIBase
 
     /// <summary> Tracing (临摹) mode. </summary>
     public bool fascimlie;
-    private bool goandReturnState;
 
     public bool CanUnDo
     {
@@ -42,10 +41,8 @@ public class TopOpratePanel : UIBase
     /// <summary> True once the view went to 3D; false when the switch is cancelled. </summary>
     public bool GoandReturnState
     {
-        get { return goandReturnState; }
         set
         {
-            goandReturnState = value;
             ShareMethods.is3D = value;
             viewText.text = value ? "3D" : "2D";
         }

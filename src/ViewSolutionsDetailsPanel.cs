@@ -10,13 +10,8 @@ public class ViewSolutionsDetailsPanel : UIBase
     public Transform parent;
     public Text nameText;
 
-    public GetHouseLayoutSolutionDetailReponseData Detail { get; private set; }
-    public int SolutionID { get; private set; }
-
     public void Initialize(GetHouseLayoutSolutionDetailReponseData detail, int id)
     {
-        Detail = detail;
-        SolutionID = id;
         nameText.text = detail.Name;
     }
 
