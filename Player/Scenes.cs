@@ -46,6 +46,7 @@ public static class Scenes
         {
             Fill(Child(PlayerHost.Find("Canvas/UIManger").transform, t.Name, t));
         }
+        PlayerHost.Find("Canvas/UIManger/PersonHomePanel/personSolutionGameObject").AddComponent<PersonSoluionPanel>();
     }
 
     static void BuildHouseLayout()

@@ -6,12 +6,4 @@ using UnityEngine;
 public class PersonHomePanel : UIBase
 {
     public GameObject personSolutionGameObject;
-
-    public override void Init()
-    {
-        if (personSolutionGameObject.GetComponent<PersonSoluionPanel>() == null)
-        {
-            personSolutionGameObject.AddComponent<PersonSoluionPanel>();
-        }
-    }
 }
