@@ -83,7 +83,7 @@ namespace DG.Tweening
     // Added to the tweened object; runs its tweens in Update, so they advance only while the object is active.
     internal class TweenDriver : MonoBehaviour
     {
-        [NonSerialized] internal readonly List<Tween> tweens = new List<Tween>();
+        internal readonly List<Tween> tweens = new List<Tween>();
 
         void Update()
         {

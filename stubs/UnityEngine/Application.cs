@@ -9,8 +9,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
-        Warning,
         Log,
         Exception
     }
@@ -24,7 +22,7 @@ namespace UnityEngine
         LinuxPlayer
     }
 
-    public static partial class Application
+    public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
@@ -66,26 +64,16 @@ namespace UnityEngine
         }
     }
 
-    public static partial class Debug
+    public static class Debug
     {
         public static void Log(object message)
         {
             Application.Log(message?.ToString(), new StackTrace(1).ToString(), LogType.Log);
         }
 
-        public static void LogWarning(object message)
-        {
-            Application.Log(message?.ToString(), new StackTrace(1).ToString(), LogType.Warning);
-        }
-
         public static void LogError(object message)
         {
             Application.Log(message?.ToString(), new StackTrace(1).ToString(), LogType.Error);
-        }
-
-        public static void LogException(Exception exception)
-        {
-            PlayerHost.Report(exception);
         }
     }
 
@@ -94,7 +82,7 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
     }
 
-    public static partial class Input
+    public static class Input
     {
         public static bool GetMouseButtonDown(int button)
         {

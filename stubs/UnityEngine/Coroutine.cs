@@ -22,23 +22,9 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -119,7 +105,7 @@ namespace UnityEngine
             {
                 endOfFrame = true;
             }
-            else if (y is IEnumerator e && !(y is CustomYieldInstruction))
+            else if (y is IEnumerator e)
             {
                 waitOn = owner.StartCoroutine(e);
             }

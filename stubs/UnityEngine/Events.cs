@@ -1,5 +1,4 @@
 // Stand-in of the Unity engine: UnityEvent and UnityAction. Plain replacement written from the program's callers.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -8,26 +7,13 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        protected readonly List<Delegate> calls = new List<Delegate>();
+        readonly List<UnityAction> calls = new List<UnityAction>();
 
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-    }
-
-    public class UnityEvent : UnityEventBase
-    {
         public void AddListener(UnityAction call)
         {
             calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            calls.Remove(call);
         }
 
         public void Invoke()
@@ -39,16 +25,13 @@ namespace UnityEngine.Events
         }
     }
 
-    public class UnityEvent<T0> : UnityEventBase
+    public class UnityEvent<T0>
     {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
         public void AddListener(UnityAction<T0> call)
         {
             calls.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            calls.Remove(call);
         }
 
         public void Invoke(T0 arg0)

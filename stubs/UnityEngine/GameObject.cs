@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool processedActive = true;
         internal bool dontDestroy;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;

@@ -12,11 +12,6 @@ namespace UnityEngine.Networking
     {
         internal byte[] bytes;
 
-        public byte[] data
-        {
-            get { return bytes; }
-        }
-
         public string text
         {
             get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
@@ -30,11 +25,6 @@ namespace UnityEngine.Networking
     public class UploadHandler
     {
         internal byte[] bytes;
-
-        public byte[] data
-        {
-            get { return bytes; }
-        }
     }
 
     public class UploadHandlerRaw : UploadHandler
@@ -91,7 +81,7 @@ namespace UnityEngine.Networking
             if (operation == null)
             {
                 operation = new AsyncOperation();
-                byte[] body = uploadHandler?.data;
+                byte[] body = uploadHandler?.bytes;
                 Task.Run(() => Run(body));
             }
             return operation;

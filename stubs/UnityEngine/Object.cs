@@ -39,11 +39,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return Instantiate(original, null);
@@ -107,41 +102,22 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Serialized(f))
+                    if (Serialized(f))
                     {
-                        continue;
+                        f.SetValue(to, CopyValue(f.GetValue(from), map));
                     }
-                    object v = f.GetValue(from);
-                    if (v != null && IsUnityEvent(v.GetType()))
-                    {
-                        v = Activator.CreateInstance(v.GetType());
-                    }
-                    else
-                    {
-                        v = CopyValue(v, map);
-                    }
-                    f.SetValue(to, v);
                 }
             }
         }
 
-        // Public or [SerializeField] fields (any field of the stand-in's own classes) of a type the engine keeps.
+        // Public or [SerializeField] fields of a type the engine keeps. Events are left out: the copy keeps its own
+        // empty ones, as listeners added at run time are not copied.
         static bool Serialized(FieldInfo f)
         {
             Type t = f.FieldType;
-            if (f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(t)
-                || !(f.IsPublic || f.IsDefined(typeof(SerializeField)) || f.DeclaringType.Assembly == typeof(Object).Assembly))
-            {
-                return false;
-            }
-            return t.IsValueType || t == typeof(string) || t.IsArray || typeof(Object).IsAssignableFrom(t) || IsUnityEvent(t)
-                || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-                || (t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false));
-        }
-
-        static bool IsUnityEvent(Type t)
-        {
-            return typeof(Events.UnityEventBase).IsAssignableFrom(t);
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                && (t.IsValueType || t == typeof(string) || t.IsArray || typeof(Object).IsAssignableFrom(t)
+                || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map)

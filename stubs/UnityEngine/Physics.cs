@@ -39,7 +39,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
 
         public Transform transform
@@ -50,44 +49,31 @@ namespace UnityEngine
 
     public abstract class Collider : Component
     {
-        public bool enabled = true;
-
         internal abstract bool LocalBounds(out Bounds b);
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
         internal override bool LocalBounds(out Bounds b)
         {
-            b = new Bounds(center, size);
+            b = new Bounds(Vector3.zero, size);
             return true;
         }
     }
 
     public class MeshCollider : Collider
     {
-        Mesh mesh;
         public bool convex;
         public bool inflateMesh;
         public float skinWidth;
 
-        // Taken from the object's MeshFilter until set, as when the collider is added beside a mesh.
-        public Mesh sharedMesh
-        {
-            get
-            {
-                MeshFilter f = GetComponent<MeshFilter>();
-                return mesh == null && f != null ? f.sharedMesh : mesh;
-            }
-            set { mesh = value; }
-        }
-
+        // Its mesh is the one of the object's MeshFilter, as when the collider is added beside a mesh.
         internal override bool LocalBounds(out Bounds b)
         {
-            Mesh m = sharedMesh;
+            MeshFilter f = GetComponent<MeshFilter>();
+            Mesh m = f == null ? null : f.mesh;
             b = m == null ? default(Bounds) : m.bounds;
             return m != null && m.vertices.Length > 0;
         }
@@ -102,7 +88,7 @@ namespace UnityEngine
             {
                 foreach (Collider c in root.GetComponentsInChildren<Collider>())
                 {
-                    if (!c.enabled || !c.LocalBounds(out Bounds b))
+                    if (!c.LocalBounds(out Bounds b))
                     {
                         continue;
                     }
@@ -111,7 +97,7 @@ namespace UnityEngine
                     float d = Enter(ray, new[] { p.x, p.y, p.z }, new[] { q.x, q.y, q.z });
                     if (d > 0 && d <= maxDistance)
                     {
-                        hits.Add(new RaycastHit { point = ray.origin + ray.direction * d, distance = d, collider = c });
+                        hits.Add(new RaycastHit { point = ray.origin + ray.direction * d, collider = c });
                     }
                 }
             }

@@ -69,20 +69,14 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        public Mesh sharedMesh;
-
-        public Mesh mesh
-        {
-            get { return sharedMesh; }
-            set { sharedMesh = value; }
-        }
+        public Mesh mesh;
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material[] sharedMaterials = new Material[0];
-        [NonSerialized] List<Material> owned = new List<Material>();
+        List<Material> owned = new List<Material>();
 
         public Material sharedMaterial
         {
@@ -163,16 +157,11 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        [NonSerialized] readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            return bools.TryGetValue(name, out bool v) && v;
         }
     }
 

@@ -15,11 +15,6 @@ namespace UnityEngine.SceneManagement
             get { return indexPlusOne - 1; }
         }
 
-        public string name
-        {
-            get { return PlayerHost.scenes.TryGetValue(buildIndex, out var s) ? s.name : null; }
-        }
-
         public static bool operator ==(Scene a, Scene b)
         {
             return a.indexPlusOne == b.indexPlusOne;

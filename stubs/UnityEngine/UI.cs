@@ -61,8 +61,8 @@ namespace UnityEngine.UI
             get { return on; }
             set
             {
-                // In a group that does not allow switching off, the last toggle on stays on.
-                if (on == value || !value && toggleGroup != null && !toggleGroup.allowSwitchOff && !toggleGroup.AnyOtherOn(this))
+                // In a group the last toggle on stays on.
+                if (on == value || !value && toggleGroup != null && !toggleGroup.AnyOtherOn(this))
                 {
                     return;
                 }
@@ -112,8 +112,7 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : MonoBehaviour
     {
-        public bool allowSwitchOff;
-        [NonSerialized] internal readonly List<Toggle> toggles = new List<Toggle>();
+        internal readonly List<Toggle> toggles = new List<Toggle>();
 
         internal void NotifyOn(Toggle toggle)
         {

@@ -2,7 +2,6 @@
 #include <stdint.h>
 #include <stdio.h>
 #include <string.h>
-#include <unistd.h>
 #include <sys/sysinfo.h>
 
 typedef struct
@@ -17,11 +16,12 @@ typedef struct
     uint64_t dwAvailVirtual;
 } MEMORY_INFO;
 
+// Only the physical memory is filled in: the program reads nothing else.
 void GlobalMemoryStatus(MEMORY_INFO *m)
 {
     struct sysinfo s;
     sysinfo(&s);
-    uint64_t unit = s.mem_unit, avail = (uint64_t)s.freeram * unit, kb, pages = 0;
+    uint64_t avail = (uint64_t)s.freeram * s.mem_unit, kb;
     char line[256];
     FILE *f = fopen("/proc/meminfo", "r");
     while (f && fgets(line, sizeof line, f))
@@ -35,22 +35,9 @@ void GlobalMemoryStatus(MEMORY_INFO *m)
     {
         fclose(f);
     }
-    f = fopen("/proc/self/statm", "r");
-    if (f)
-    {
-        if (fscanf(f, "%lu", &pages) != 1)
-        {
-            pages = 0;
-        }
-        fclose(f);
-    }
     memset(m, 0, sizeof *m);
     m->dwLength = sizeof *m;
-    m->dwTotalPhys = (uint64_t)s.totalram * unit;
+    m->dwTotalPhys = (uint64_t)s.totalram * s.mem_unit;
     m->dwAvailPhys = avail;
     m->dwMemoryLoad = m->dwTotalPhys ? (uint32_t)(100 - avail * 100 / m->dwTotalPhys) : 0;
-    m->dwTotalPageFile = m->dwTotalPhys + (uint64_t)s.totalswap * unit;
-    m->dwAvailPageFile = avail + (uint64_t)s.freeswap * unit;
-    m->dwTotalVirtual = (uint64_t)1 << 47;
-    m->dwAvailVirtual = m->dwTotalVirtual - pages * (uint64_t)sysconf(_SC_PAGESIZE);
 }
