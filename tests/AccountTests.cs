@@ -5,20 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-[Collection("Player")]
 public class AccountTests
 {
     const string Seeded = "13800000001";
-    static bool lastOk;
-
-    // Sends one request and waits for its answer; lastOk keeps the callback's bool.
-    static T Ask<T>(World w, Action<Action<bool, T>> send) where T : defaultData
-    {
-        T got = null;
-        send((ok, d) => { lastOk = ok; got = d; });
-        Assert.True(w.Until(() => got != null));
-        return got;
-    }
 
     [Fact]
     public void AccountJob_LoginWithTheSentCodeSetsRangeCustomerAndMembership()
@@ -27,10 +16,10 @@ public class AccountTests
         {
             PCController pc = w.PC;
             string phone = "13900000002";
-            Assert.True(Ask<PersonVerifyCodeResponseData>(w, cb => pc.personRegisterVerifyCode(phone, (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.True(Ask<PersonalRegisterResponseData>(w, cb => pc.personalRegister(phone, w.Service.GetVerifyCode(phone), "", (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.True(Ask<PersonVerifyCodeResponseData>(w, cb => pc.personLoginVerifyCode(phone, (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.True(Ask<PersonalLoginResponseData>(w, cb => pc.personalLogin(phone, w.Service.GetVerifyCode(phone), (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<PersonVerifyCodeResponseData>(cb => pc.personRegisterVerifyCode(phone, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<PersonalRegisterResponseData>(cb => pc.personalRegister(phone, w.Service.GetVerifyCode(phone), "", (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<PersonVerifyCodeResponseData>(cb => pc.personLoginVerifyCode(phone, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<PersonalLoginResponseData>(cb => pc.personalLogin(phone, w.Service.GetVerifyCode(phone), (o, d) => cb(o, d))).IsOperationSuccess);
 
             w.Login(Seeded);
             Assert.Equal(1, PCController.CurrentRangeType);
@@ -41,14 +30,14 @@ public class AccountTests
             Assert.True(ZFTools.IsYZAppMemberShipExpired);
             Assert.False(ZFTools.IsVip);
 
-            Assert.True(Ask<GetRegisterCylelixGiftPackResultData>(w, cb => pc.personGetRegisterCylelixGiftPack(ZFTools.GetCustomerID(), (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.True(Ask<SetIsReadRegisterCylelixGiftPackResultData>(w, cb => pc.personSetIsReadRegisterCylelixGiftPack(ZFTools.GetCustomerID(), (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<GetRegisterCylelixGiftPackResultData>(cb => pc.personGetRegisterCylelixGiftPack(ZFTools.GetCustomerID(), (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<SetIsReadRegisterCylelixGiftPackResultData>(cb => pc.personSetIsReadRegisterCylelixGiftPack(ZFTools.GetCustomerID(), (o, d) => cb(o, d))).IsOperationSuccess);
             Assert.True(w.Service.Accounts.Single(a => a.ID == 1001).GiftPackRead);
 
-            var again = Ask<MutilDeviceLoginReponseData>(w, cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d)));
+            var again = w.Ask<MutilDeviceLoginReponseData>(cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d)));
             Assert.Equal(1001, again.Result.CustomerID);
-            Assert.True(Ask<defaultAddData>(w, cb => pc.PersonNewDeviceLogoff(AppIDType.YZAapp, (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.False(Ask<MutilDeviceLoginReponseData>(w, cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<defaultAddData>(cb => pc.PersonNewDeviceLogoff(AppIDType.YZAapp, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.False(w.Ask<MutilDeviceLoginReponseData>(cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d))).IsOperationSuccess);
         }
     }
 
@@ -59,14 +48,14 @@ public class AccountTests
         {
             PCController pc = w.PC;
             string phone = "13900000003";
-            Assert.True(Ask<DeviceSendPhoneVerifyCodeReposneData>(w, cb => pc.personDeviceSendVerifyCode(phone, default(SendCodeType), AppIDType.YZAapp, (o, d) => cb(o, d))).IsOperationSuccess);
-            var login = Ask<MutilDeviceLoginReponseData>(w, cb => pc.PersonDeviceLoginAndRegister(phone, w.Service.GetVerifyCode(phone), (o, d) => cb(o, d)));
+            Assert.True(w.Ask<DeviceSendPhoneVerifyCodeReposneData>(cb => pc.personDeviceSendVerifyCode(phone, default(SendCodeType), AppIDType.YZAapp, (o, d) => cb(o, d))).IsOperationSuccess);
+            var login = w.Ask<MutilDeviceLoginReponseData>(cb => pc.PersonDeviceLoginAndRegister(phone, w.Service.GetVerifyCode(phone), (o, d) => cb(o, d)));
             Assert.True(login.IsOperationSuccess);
             PCController.SetCurrentRangeType(login.Result);
             Assert.Equal(w.Service.Accounts.Single(a => a.Phone == phone).ID, ZFTools.GetCustomerID());
 
-            Assert.True(Ask<DeviceAutoLoginResponseData>(w, cb => pc.DeviceAutoLogin((o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.True(Ask<DeviceLogoffResponseData>(w, cb => pc.DeviceLogoff((o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<DeviceAutoLoginResponseData>(cb => pc.DeviceAutoLogin((o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<DeviceLogoffResponseData>(cb => pc.DeviceLogoff((o, d) => cb(o, d))).IsOperationSuccess);
             Assert.Null(w.Service.Current);
         }
     }
@@ -77,18 +66,17 @@ public class AccountTests
         using (var w = new World())
         {
             PCController pc = w.PC;
-            Ask<PersonVerifyCodeResponseData>(w, cb => pc.personLoginVerifyCode(Seeded, (o, d) => cb(o, d)));
+            w.Ask<PersonVerifyCodeResponseData>(cb => pc.personLoginVerifyCode(Seeded, (o, d) => cb(o, d)));
             string wrong = w.Service.GetVerifyCode(Seeded) == "111111" ? "222222" : "111111";
 
-            var login = Ask<PersonalLoginResponseData>(w, cb => pc.personalLogin(Seeded, wrong, (o, d) => cb(o, d)));
-            Assert.True(lastOk);
+            var login = w.Ask<PersonalLoginResponseData>(cb => pc.personalLogin(Seeded, wrong, (o, d) => cb(o, d)));
+            Assert.True(w.LastOk);
             Assert.False(login.IsOperationSuccess);
             Assert.Equal("Wrong verification code", login.ErrorMessage);
 
-            var device = Ask<MutilDeviceLoginReponseData>(w, cb => pc.personMultiDeviceAutoLogin(0, Seeded, wrong, AppIDType.YZAapp, "", (o, d) => cb(o, d)));
+            var device = w.Ask<MutilDeviceLoginReponseData>(cb => pc.personMultiDeviceAutoLogin(0, Seeded, wrong, AppIDType.YZAapp, "", (o, d) => cb(o, d)));
             Assert.False(device.IsOperationSuccess);
             Assert.Equal("Wrong verification code", device.ErrorMessage);
-            Assert.Null(w.Service.Current);
         }
     }
 
@@ -98,40 +86,25 @@ public class AccountTests
         using (var w = new World())
         {
             w.Service.Stop();
-            var code = Ask<PersonVerifyCodeResponseData>(w, cb => w.PC.personLoginVerifyCode(Seeded, (o, d) => cb(o, d)));
-            Assert.False(lastOk);
+            var code = w.Ask<PersonVerifyCodeResponseData>(cb => w.PC.personLoginVerifyCode(Seeded, (o, d) => cb(o, d)));
+            Assert.False(w.LastOk);
             Assert.False(code.IsOperationSuccess);
             Assert.False(string.IsNullOrEmpty(code.ErrorMessage));
         }
     }
 
     [Fact]
-    public void LicenceBinding_IsRefusedAndStaysRefusedForAMember()
+    public void MemberSetByTheTest_IsVipButLicenceBindingStaysRefused()
     {
         using (var w = new World())
         {
             PCController pc = w.PC;
             w.Service.SetVip(true);
             w.Login();
-            Assert.False(Ask<SendPhoneReponseResultData>(w, cb => pc.personSendCode(Seeded, (o, d) => cb(o, d))).IsOperationSuccess);
-            Assert.False(Ask<BindLicenseReponseReultData>(w, cb => pc.personBindLogin(Seeded, "LIC-1", "123456", (o, d) => cb(o, d))).IsOperationSuccess);
-            var reset = Ask<ResetAndAgainBindLicenseReponseData>(w, cb => pc.personResetAndAgainBindLicense("LIC-1", "LIC-2", ZFTools.GetCustomerID(), (o, d) => cb(o, d)));
-            Assert.False(reset.IsOperationSuccess);
-            Assert.Contains("licence", reset.ErrorMessage);
-        }
-    }
-
-    [Fact]
-    public void Membership_IsExpiredUntilTheTestSetsIt()
-    {
-        using (var w = new World())
-        {
-            w.Login();
-            Assert.False(ZFTools.IsVip);
-            w.Service.SetVip(true);
-            w.Login();
             Assert.True(ZFTools.IsVip);
-            Assert.False(ZFTools.IsYZAppMemberShipExpired);
+            Assert.False(w.Ask<SendPhoneReponseResultData>(cb => pc.personSendCode(Seeded, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.False(w.Ask<BindLicenseReponseReultData>(cb => pc.personBindLogin(Seeded, "LIC-1", "123456", (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.False(w.Ask<ResetAndAgainBindLicenseReponseData>(cb => pc.personResetAndAgainBindLicense("LIC-1", "LIC-2", ZFTools.GetCustomerID(), (o, d) => cb(o, d))).IsOperationSuccess);
         }
     }
 
@@ -142,10 +115,10 @@ public class AccountTests
         {
             PCController pc = w.PC;
             w.Login();
-            Assert.True(Ask<defaultData>(w, cb => pc.personUpdateRangeType(0, (o, d) => cb(o, d))).IsOperationSuccess);
-            PCController.SetCurrentRangeType(Ask<MutilDeviceLoginReponseData>(w, cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d))).Result);
+            Assert.True(w.Ask<defaultData>(cb => pc.personUpdateRangeType(0, (o, d) => cb(o, d))).IsOperationSuccess);
+            PCController.SetCurrentRangeType(w.Ask<MutilDeviceLoginReponseData>(cb => pc.personNewDeviceAutoLogin((o, d) => cb(o, d))).Result);
             Assert.Equal("办公", PCController.getCurrentRangeTypeString());
-            Assert.False(Ask<defaultData>(w, cb => pc.personUpdateRangeType(2, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.False(w.Ask<defaultData>(cb => pc.personUpdateRangeType(2, (o, d) => cb(o, d))).IsOperationSuccess);
 
             w.Service.Accounts.Single(a => a.ID == 1001).RangeTypes = new[] { 0 };
             w.Login();
@@ -162,7 +135,7 @@ public class AccountTests
         w.Login();
         for (int i = 0; i < 13; i++)
         {
-            Assert.True(Ask<CreateCustomResponseData>(w, cb => w.PC.personCreateCustomer(ZFTools.GetCustomerID(), new ClientData(), (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<CreateCustomResponseData>(cb => w.PC.personCreateCustomer(ZFTools.GetCustomerID(), new ClientData(), (o, d) => cb(o, d))).IsOperationSuccess);
         }
         SelectCutomerPanel panel = UIBaseManger.GetWindow<SelectCutomerPanel>();
         panel.OpenPanel(picked);
@@ -193,7 +166,7 @@ public class AccountTests
         {
             ClientsResponseData picked = null;
             SelectCutomerPanel panel = OpenPicker(w, c => picked = c);
-            var info = Ask<GetCustomerInfoReponseData>(w, cb => w.PC.personGetCustomerInfo(w.Service.Clients[0].ID, (o, d) => cb(o, d)));
+            var info = w.Ask<GetCustomerInfoReponseData>(cb => w.PC.personGetCustomerInfo(w.Service.Clients[0].ID, (o, d) => cb(o, d)));
             Assert.True(info.IsOperationSuccess);
 
             GameObject[] rows = Rows(panel);

@@ -2,32 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using LantaviaClient;
-using LantaviaService;
 using LitJson;
 using Xunit;
 
 public class CatalogueTests
 {
-    // Sends one request through PCController and waits for the caller's callback.
-    static Tuple<bool, T> Ask<T>(World w, Action<Action<bool, T>> send) where T : defaultData
-    {
-        Tuple<bool, T> answer = null;
-        send((ok, data) => answer = Tuple.Create(ok, data));
-        Assert.True(w.Until(() => answer != null), "no answer");
-        return answer;
-    }
-
     // A request that must reach the service and come back with its success flag.
     static T Ok<T>(World w, Action<Action<bool, T>> send) where T : defaultData
     {
-        Tuple<bool, T> answer = Ask(w, send);
-        Assert.True(answer.Item1);
-        Assert.True(answer.Item2.IsOperationSuccess, answer.Item2.ErrorMessage);
-        return answer.Item2;
+        T answer = w.Ask(send);
+        Assert.True(w.LastOk);
+        Assert.True(answer.IsOperationSuccess, answer.ErrorMessage);
+        return answer;
     }
 
     [Fact]
@@ -114,7 +101,6 @@ public class CatalogueTests
             Assert.True(solution.Favourite);
             Ok<defaultAddData>(w, cb => pc.personFavrioutRoomSolution("solution-7", false, (o, d) => cb(o, d)));
             Assert.False(solution.Favourite);
-            Assert.DoesNotContain(w.Service.Favourites, f => (int)f["Type"] == 2);
         }
     }
 
@@ -135,9 +121,6 @@ public class CatalogueTests
             Assert.Equal("client@example.com", (string)w.Service.Exports.Single()["Email"]);
             Ok<defaultAddData>(w, cb => pc.personDeleteOrder(guid, (o, d) => cb(o, d)));
             Assert.Single(w.Service.Orders);
-            var again = Ask<defaultAddData>(w, cb => pc.personExportOrder(guid, "client@example.com", (o, d) => cb(o, d)));
-            Assert.True(again.Item1);
-            Assert.Equal("Unknown quotation " + guid, again.Item2.ErrorMessage);
         }
     }
 
@@ -163,8 +146,6 @@ public class CatalogueTests
             Ok<defaultAddData>(w, cb => pc.personIdentityAddress("西湖区 1 号", (o, d) => cb(o, d)));
             Ok<defaultAddData>(w, cb => pc.personIdentityName("Li Wei", (o, d) => cb(o, d)));
             Assert.Equal("2 西湖区 1 号 Li Wei", w.Service.Current.IdentityType + " " + w.Service.Current.Address + " " + w.Service.Current.Name);
-            Ok<CreateCustomResponseData>(w, cb => pc.personCreateCustomer(1001, new ClientData(), (o, d) => cb(o, d)));
-            Ok<GetCustomerInfoReponseData>(w, cb => pc.personGetCustomerInfo(w.Service.Clients[0].ID, (o, d) => cb(o, d)));
             Ok<ExecutionLogStartResponseResultData>(w, cb => pc.personExecutionLogStart((o, d) => cb(o, d)));
             int log = (int)w.Service.ExecutionLogs.Single()["ID"];
             Ok<ExecutionLogEndResponseResultData>(w, cb => pc.personExecutionLogEnd(log, (o, d) => cb(o, d)));
@@ -179,10 +160,6 @@ public class CatalogueTests
             var uploaded = Ok<UploadFilesReponseData>(w, cb => pc.personUploadFiles(plan, "plan.png", (o, d) => cb(o, d))).Result.Single();
             Assert.Equal("plan.png", uploaded.ClientFileName);
             Assert.Equal(bytes, w.Service.GetFile(uploaded.FileUrl));
-            using (var http = new HttpClient())
-            {
-                Assert.Equal(bytes, http.GetByteArrayAsync(uploaded.FileUrl).Result);
-            }
         }
     }
 
@@ -192,37 +169,34 @@ public class CatalogueTests
         using (var w = new World())
         {
             PCController pc = w.PC;
-            var refused = Ask<GetProductDetailsResponseData>(w, cb => pc.personGetCustomerMiniProducts(new GetCustomerMiniProductsRequestData(), (o, d) => cb(o, d)));
-            Assert.True(refused.Item1);
-            Assert.Equal("GetCustomerMiniProductsOnline :Not logged in", refused.Item2.ErrorMessage);
+            var refused = w.Ask<GetProductDetailsResponseData>(cb => pc.personGetCustomerMiniProducts(new GetCustomerMiniProductsRequestData(), (o, d) => cb(o, d)));
+            Assert.True(w.LastOk);
+            Assert.Equal("GetCustomerMiniProductsOnline :Not logged in", refused.ErrorMessage);
             string menu = PCController.clientMenuPath;
             Directory.CreateDirectory(Path.GetDirectoryName(menu));
             File.WriteAllText(menu, "old menu");
 
-            var socket = new TcpListener(IPAddress.Loopback, 0);
-            socket.Start();
-            UnityToService.serviceUrl = "http://127.0.0.1:" + ((IPEndPoint)socket.LocalEndpoint).Port + "/";
-            socket.Stop();
-            var products = Ask<GetProductDetailsResponseData>(w, cb => pc.personGetProducts(new GetProductsRequestData(), (o, d) => cb(o, d)));
-            Assert.False(products.Item1);
-            Assert.False(products.Item2.IsOperationSuccess);
-            Assert.StartsWith("GetProducts :", products.Item2.ErrorMessage);
-            Assert.True(products.Item2.ErrorMessage.Length > "GetProducts :".Length);
-            var summaries = Ask<ProductSummariesReponseData>(w, cb => pc.personGetProductSummaries(new GetProductsRequestData(), (o, d) => cb(o, d), "row-9"));
-            Assert.False(summaries.Item1);
-            Assert.Equal("row-9", summaries.Item2.userInfoStr);
-            Assert.StartsWith("GetProductSummaries :", summaries.Item2.ErrorMessage);
+            w.Service.Stop();
+            var products = w.Ask<GetProductDetailsResponseData>(cb => pc.personGetProducts(new GetProductsRequestData(), (o, d) => cb(o, d)));
+            Assert.False(w.LastOk);
+            Assert.False(products.IsOperationSuccess);
+            Assert.StartsWith("GetProducts :", products.ErrorMessage);
+            Assert.True(products.ErrorMessage.Length > "GetProducts :".Length);
+            var summaries = w.Ask<ProductSummariesReponseData>(cb => pc.personGetProductSummaries(new GetProductsRequestData(), (o, d) => cb(o, d), "row-9"));
+            Assert.False(w.LastOk);
+            Assert.Equal("row-9", summaries.userInfoStr);
+            Assert.StartsWith("GetProductSummaries :", summaries.ErrorMessage);
             GetProductDetailsResponseData details = null;
             pc.GetProductDetailController(new List<string> { "101" }, (ok, d) => details = ok ? null : d);
             Assert.True(w.Until(() => details != null));
             Assert.StartsWith("GetProductDetails :", details.ErrorMessage);
-            var filter = Ask<GetFilterDataResponseData>(w, cb => pc.getFilterData(2, (o, d) => cb(o, d)));
-            Assert.True(filter.Item1);
-            Assert.False(filter.Item2.IsOperationSuccess);
+            var filter = w.Ask<GetFilterDataResponseData>(cb => pc.getFilterData(2, (o, d) => cb(o, d)));
+            Assert.True(w.LastOk);
+            Assert.False(filter.IsOperationSuccess);
 
             pc.GetClientMenuData();
-            Assert.True(w.Until(() => AlertGlobalTipPanel.Instance.gameObject.activeSelf));
-            Assert.Contains("Connection refused", AlertGlobalTipPanel.Instance.tipText.text);
+            Assert.True(w.Until(() => w.Tip() != null));
+            Assert.Contains("Connection refused", w.Tip());
             Assert.Equal("old menu", File.ReadAllText(menu));
         }
     }

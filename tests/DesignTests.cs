@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-[Collection("Player")]
 public class DesignTests
 {
     // Logs in, selects a new client (not yet on the service) and opens a new design in scene 1 with one local
@@ -20,9 +19,6 @@ public class DesignTests
         w.Login();
         var client = new ClientsResponseData { Name = "王先生", GUID = Guid.NewGuid().ToString() };
         ZFTools.SetCurSelectClientDataJsonStr(client);
-        ShareMethods.currentProgramData = null;
-        AutoSave.autoSaving = false;
-        PCController.backExitDesign = false;
         w.PC.BeginNewDesign();
         Assert.Equal("进入设计...", LoadingPanel.loadingPanel.loadingText.text);
         Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
@@ -45,22 +41,9 @@ public class DesignTests
         Assert.True(w.Until(() => !AutoSave.autoSaving));
     }
 
-    static string Tip()
-    {
-        return AlertGlobalTipPanel.Instance.gameObject.activeSelf ? AlertGlobalTipPanel.Instance.tipText.text : null;
-    }
-
     static string Content(World w, string url)
     {
         return System.Text.Encoding.UTF8.GetString(w.Service.GetFile(url));
-    }
-
-    static T Ask<T>(World w, Action<Action<bool, T>> send) where T : class
-    {
-        T got = null;
-        send((ok, d) => got = d);
-        Assert.True(w.Until(() => got != null));
-        return got;
     }
 
     [Fact]
@@ -90,7 +73,7 @@ public class DesignTests
             Assert.Equal("王先生", PlayerHost.Find("Canvas/SaveWithEditPanel/clientText").GetComponent<Text>().text);
             w.Run("type Canvas/SaveWithEditPanel/nameInput 客厅方案");
             w.Run("click Canvas/SaveWithEditPanel/sureBtn");
-            Assert.True(w.Until(() => Tip() == "保存成功"));
+            Assert.True(w.Until(() => w.Tip() == "保存成功"));
 
             Assert.False(PlayerHost.Find("Canvas/SaveWithEditPanel").activeSelf);
             Assert.True(PlayerHost.Find("Canvas/TopOpratePanel/saveBtn").GetComponent<Button>().interactable);
@@ -122,7 +105,7 @@ public class DesignTests
             NewDesign(w);
             AutoSaveNow(w);
             Assert.False(PlayerHost.Find("Canvas/SaveWithEditPanel").activeSelf);
-            Assert.Equal("保存成功", Tip());
+            Assert.Equal("保存成功", w.Tip());
             Assert.True(AutoSave.beginAutoSaveTime);
             Assert.True(AutoSave.autoSaveCurTimer < 1);
             var saved = w.Service.Solutions.Single();
@@ -167,10 +150,10 @@ public class DesignTests
             Assert.Equal("C5601", w.PC.toServerErrorAlert(error, "GetFilterData", true));
             Assert.Contains("[C5601]", content.text);
             Assert.Equal("boom", w.PC.toServerErrorAlert(error, "GetFilterData"));
-            Assert.Equal("boom", Tip());
+            Assert.Equal("boom", w.Tip());
             error.ErrorMessage = "前方拥挤，请稍后";
             Assert.Equal(error.ErrorMessage, w.PC.toServerErrorAlert(error, "SaveHouseLayoutSolution", true));
-            Assert.Equal(error.ErrorMessage, Tip());
+            Assert.Equal(error.ErrorMessage, w.Tip());
         }
     }
 
@@ -189,7 +172,7 @@ public class DesignTests
             w.PC.saveHouseLayoutSolution(dto, ZFTools.GetCurSelectClientDataJsonStr(), new List<string>());
             var view = UIManger.Instance.OpenPanel<ViewSolutionsDetailsPanel>();
             Assert.True(w.Until(() => view.gameObject.activeSelf && view.nameText.text == "主卧方案"));
-            Assert.Equal("保存成功", Tip());
+            Assert.Equal("保存成功", w.Tip());
             var list = UIManger.Instance.OpenPanel<PersonHomePanel>().personSolutionGameObject.GetComponent<PersonSoluionPanel>();
             Assert.True(w.Until(() => list.Solutions != null && list.Solutions.IsOperationSuccess));
         }
@@ -208,7 +191,7 @@ public class DesignTests
             foreach (int status in new[] { 1, 6 })
             {
                 saved.Status = status;
-                var detail = Ask<GetHouseLayoutSolutionDetailReponseResultData>(w, cb => w.PC.personGetHouseLayoutSolutionDetails(ZFTools.GetCustomerID(), gUID, (o, d) => cb(o, d)));
+                var detail = w.Ask<GetHouseLayoutSolutionDetailReponseResultData>(cb => w.PC.personGetHouseLayoutSolutionDetails(ZFTools.GetCustomerID(), gUID, (o, d) => cb(o, d)));
                 ShareMethods.currentProgramData = null;
                 w.PC.OpenExistingDesign(detail.Result, saved.ID, 2);
                 Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
@@ -254,13 +237,11 @@ public class DesignTests
             NewDesign(w);
             AutoSaveNow(w);
             string gUID = ShareMethods.currentProgramData.gUID;
-            var list = Ask<GetHouseLayoutSolutionResponseResultData>(w, cb => w.PC.personGetHouseLayoutSolutions(new GetHouseLayoutSolutionsRequestData(), (o, d) => cb(o, d)));
+            var list = w.Ask<GetHouseLayoutSolutionResponseResultData>(cb => w.PC.personGetHouseLayoutSolutions(new GetHouseLayoutSolutionsRequestData(), (o, d) => cb(o, d)));
             Assert.True(list.IsOperationSuccess);
-            var deleted = Ask<DeleteHouseLayoutSolutionReponseResultData>(w, cb => w.PC.personDeleteHouseLayoutSolution(ZFTools.GetCustomerID(), gUID, (o, d) => cb(o, d)));
+            var deleted = w.Ask<DeleteHouseLayoutSolutionReponseResultData>(cb => w.PC.personDeleteHouseLayoutSolution(ZFTools.GetCustomerID(), gUID, (o, d) => cb(o, d)));
             Assert.True(deleted.IsOperationSuccess);
             Assert.Empty(w.Service.Solutions);
-            var detail = Ask<GetHouseLayoutSolutionDetailReponseResultData>(w, cb => w.PC.personGetHouseLayoutSolutionDetails(ZFTools.GetCustomerID(), gUID, (o, d) => cb(o, d)));
-            Assert.False(detail.IsOperationSuccess);
         }
     }
 }

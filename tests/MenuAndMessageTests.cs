@@ -18,9 +18,7 @@ public class MenuAndMessageTests
         World w = new World();
         w.Service.SetVip(vip);
         w.Login();
-        w.Run("send PCController BeginNewDesign");
-        Assert.True(w.Until(() => ZFTools.IsCurrentScene(1)));
-        w.Run("frames 2");
+        w.BeginDesign();
         w.Run("send Engine fnLoadProgectList {\"houseLayoutSolutionID\":-1,\"houseLayoutSolutionData\":\"{\\\"RoomList\\\":[{\\\"gUID\\\":\\\"r1\\\",\\\"roomStyleID\\\":1}]}\",\"RoomGUID\":\"r1\",\"UserCompanyRange\":\"民用\"}");
         return w;
     }
@@ -60,14 +58,14 @@ public class MenuAndMessageTests
                 Assert.True(On(Menu + "menu3dPanel") && !On(Menu + "menu2dPanel"));
                 w.Run("click " + Menu + "menu3dPanel/" + btn);
                 Assert.False(tog.isOn);
-                Assert.True(NetworkInterface.GetIsNetworkAvailable() || btn != "renderBtn" ? Win(window).activeSelf : Texts("AlertGlobalTipPanel") == "没有检查到网络，请检查网络", btn);
+                Assert.True(NetworkInterface.GetIsNetworkAvailable() || btn != "renderBtn" ? Win(window).activeSelf : w.Tip() == "没有检查到网络，请检查网络", btn);
                 w.Run("frames 20");
                 Assert.False(On(Menu + "menu3dPanel"));
             }
             w.Run("click " + Menu + "menuTog");
             w.Run("click " + Menu + "menu3dPanel/captureBtn");
             Assert.True(tog.isOn);
-            Assert.Equal("拍照完成", Texts("AlertGlobalTipPanel"));
+            Assert.Equal("拍照完成", w.Tip());
             w.Run("click");
             Assert.False(tog.isOn);
         }
@@ -295,7 +293,7 @@ public class MenuAndMessageTests
             Assert.True(Win("SelectPicturePanel").activeSelf);
             w.Run("type Canvas/SelectPicturePanel/pathInput " + big);
             w.Run("click Canvas/SelectPicturePanel/sureBtn");
-            Assert.Equal("图片尺寸最大不能超过4096", Texts("AlertGlobalTipPanel"));
+            Assert.Equal("图片尺寸最大不能超过4096", w.Tip());
             Assert.True(Win("DrawWayPanel").activeSelf);
             Assert.False(UIBaseManger.GetWindow<TopOpratePanel>().fascimlie);
 

@@ -13,10 +13,7 @@ public class ModelBuildTests
     static World Design(out DownloadAndCreateAssect d)
     {
         var w = new World();
-        ShareMethods.currentProgramData = null;
-        CHouse3D.all3DWallParent.Clear();
-        w.PC.BeginNewDesign();
-        Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
+        w.BeginDesign();
         d = PlayerHost.Find("Engine").GetComponent<DownloadAndCreateAssect>();
         return w;
     }
@@ -73,8 +70,7 @@ public class ModelBuildTests
             d.downloadAssetEnd(door, null, true, "door-2");
             w.Run("frames 1");
 
-            Assert.Equal("产品下载失败", AlertGlobalTipPanel.Instance.tipText.text);
-            Assert.True(AlertGlobalTipPanel.Instance.gameObject.activeSelf);
+            Assert.Equal("产品下载失败", w.Tip());
             Assert.False(d.waitingLoadDic.ContainsKey(Door1 + "_3D"));
             Assert.Equal("P-other", d.waitingLoadDic["door-2"]);
             Assert.All(boxes, b => Assert.True(b == null));

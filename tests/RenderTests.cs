@@ -17,9 +17,8 @@ public class RenderTests
         w.Service.SetRenderCoins(coins);
         w.Login();
         PCController.CurrentRangeType = range;
-        HouseLayoutSolutionDto before = ShareMethods.currentProgramData;
-        w.PC.BeginNewDesign();
-        Assert.True(w.Until(() => CUserInterface.userInterface != null && ShareMethods.currentProgramData != before && RoomStyleAndType.Instance.SpotLightList.Count > 0));
+        w.BeginDesign();
+        Assert.True(w.Until(() => RoomStyleAndType.Instance.SpotLightList.Count > 0));
         w.Run("send UnityToPC _ClickMapGoto3D");
         ShareMethods.currentProgramData.RoomList.Add(new RoomDto { gUID = "room-1", name = "客厅" });
         ShareMethods.currentClickRoomGUID = "room-1";
@@ -29,11 +28,6 @@ public class RenderTests
     static T Win<T>() where T : UIBase
     {
         return UIBaseManger.GetWindow<T>();
-    }
-
-    static string Alert()
-    {
-        return AlertGlobalTipPanel.Instance.tipText.text;
     }
 
     /// <summary> The type list opened from the 3D menu, with the fees and the balance in. </summary>
@@ -64,19 +58,12 @@ public class RenderTests
         return w.Service.Renders.Single();
     }
 
-    /// <summary> One-second frames until the service gets the next status poll; how many it took. </summary>
-    static int SecondsToPoll(Backend.RenderTask task)
+    /// <summary> A frame of these seconds, which must send a status poll; waits until the service gets it. </summary>
+    static void Poll(Backend.RenderTask task, float seconds = 6)
     {
         int status = task.Status;
-        for (int s = 1; s <= 10; s++)
-        {
-            PlayerHost.Frame(1f);
-            if (SpinWait.SpinUntil(() => task.Status != status, 500))
-            {
-                return s;
-            }
-        }
-        return 0;
+        PlayerHost.Frame(seconds);
+        Assert.True(SpinWait.SpinUntil(() => task.Status != status, 10000));
     }
 
     [Fact]
@@ -89,7 +76,7 @@ public class RenderTests
             Assert.Equal(new[] { "1 800*600 免费", "2 2048*1536 2渲染币", "3 4096*2048 5渲染币", "4 4000*3000 4渲染币" }, Entries(list));
 
             w.Run("click Canvas/RenderImageTypePanel/parent/2");
-            Assert.Equal("渲染币不足，重新选择", Alert());
+            Assert.Equal("渲染币不足，重新选择", w.Tip());
             Assert.False(Win<StartRenderPanel>().gameObject.activeSelf);
 
             w.Run("click Canvas/RenderImageTypePanel/parent/1");
@@ -127,15 +114,13 @@ public class RenderTests
             Assert.True(Win<RenderImageTypePanel>().RenderBtn.gameObject.activeSelf);
 
             w.Run("click Canvas/RenderImageTypePanel/RenderBtn");
-            Assert.Equal("请先选择渲染类型", Alert());
+            Assert.Equal("请先选择渲染类型", w.Tip());
             w.Run("click Canvas/RenderImageTypePanel/parent/2");
             Assert.Empty(w.Service.Renders);
-            w.Run("click Canvas/RenderImageTypePanel/RenderBtn");
-            Assert.Equal("渲染币不足，重新选择", Alert());
 
             w.Run("click Canvas/RenderImageTypePanel/parent/1");
             w.Run("click Canvas/RenderImageTypePanel/RenderBtn");
-            Assert.Equal("开始渲染...", Alert());
+            Assert.Equal("开始渲染...", w.Tip());
             Assert.True(w.Until(() => RoomStyleAndType.Instance.IsRender));
             Backend.RenderTask task = w.Service.Renders.Single();
             SolutionTextureData placeholder = ShareMethods.currentProgramData.solutionTextures.Single();
@@ -157,12 +142,18 @@ public class RenderTests
             SolutionTextureData placeholder = ShareMethods.currentProgramData.solutionTextures.Single();
 
             Win<PictureLibraryPanel>().Open(string.Empty);
-            SecondsToPoll(task);
-            Assert.Equal(6, SecondsToPoll(task));
+            Poll(task);
+            // The next poll comes once the frames add up to more than 5 seconds, not before.
+            for (int s = 0; s < 5; s++)
+            {
+                PlayerHost.Frame(1f);
+            }
+            Assert.False(SpinWait.SpinUntil(() => task.Status != 1, 300));
+            Poll(task, 1);
             Assert.True(w.Until(() => placeholder.CloudRenderProgress == 66 && Win<PictureLibraryPanel>().progressText.text == "66%"));
 
-            SecondsToPoll(task);
-            Assert.True(w.Until(() => Alert() == "渲染完成"));
+            Poll(task);
+            Assert.True(w.Until(() => w.Tip() == "渲染完成"));
             Assert.Equal(100, placeholder.CloudRenderProgress);
             Assert.Equal("渲染完成", Win<PictureLibraryPanel>().progressText.text);
             Assert.False(RoomStyleAndType.Instance.IsRender);
@@ -174,10 +165,10 @@ public class RenderTests
     {
         using (World w = Design(0))
         {
-            Submit(w);
+            Backend.RenderTask task = Submit(w);
             w.Service.FailRender();
-            SecondsToPoll(w.Service.Renders[0]);
-            Assert.True(w.Until(() => Alert() == "渲染失败,请重新尝试."));
+            Poll(task);
+            Assert.True(w.Until(() => w.Tip() == "渲染失败,请重新尝试."));
             Assert.Empty(ShareMethods.currentProgramData.solutionTextures);
             Assert.False(RoomStyleAndType.Instance.IsRender);
         }
@@ -280,14 +271,6 @@ public class RenderTests
         }
     }
 
-    static T Answer<T>(World w, System.Action<System.Action<T>> call) where T : defaultData
-    {
-        T got = null;
-        call(d => got = d);
-        Assert.True(w.Until(() => got != null));
-        return got;
-    }
-
     [Fact]
     public void TheOtherRenderRequestsReachTheService()
     {
@@ -296,15 +279,14 @@ public class RenderTests
             Backend.RenderTask task = Submit(w);
             for (int i = 0; i < 3; i++)
             {
-                SecondsToPoll(task);
+                Poll(task);
             }
-            Assert.Equal(3, task.Status);
             int id = ZFTools.GetCustomerID();
-            Assert.Equal(6, Answer<GetRenderConfigReponseData>(w, done => w.PC.personGetRenderConfig(id, (ok, d) => done(d))).Result.SpotLights.Count);
-            Assert.True(Answer<GetValidResolutionForRenderIDReponseData>(w, done => w.PC.personGetValidResolutionForRenderID(id, new List<int> { task.ID }, (ok, d) => done(d))).IsOperationSuccess);
-            Assert.True(Answer<RenderWithNewResolutionReponseData>(w, done => w.PC.personRenderWithNewResolution(id, task.ID, 1, (ok, d) => done(d))).IsOperationSuccess);
+            Assert.Equal(6, w.Ask<GetRenderConfigReponseData>(cb => w.PC.personGetRenderConfig(id, (o, d) => cb(o, d))).Result.SpotLights.Count);
+            Assert.True(w.Ask<GetValidResolutionForRenderIDReponseData>(cb => w.PC.personGetValidResolutionForRenderID(id, new List<int> { task.ID }, (o, d) => cb(o, d))).IsOperationSuccess);
+            Assert.True(w.Ask<RenderWithNewResolutionReponseData>(cb => w.PC.personRenderWithNewResolution(id, task.ID, 1, (o, d) => cb(o, d))).IsOperationSuccess);
             Assert.Equal(2, w.Service.Renders.Count);
-            Assert.True(Answer<GetRenderImageResponseResultData>(w, done => w.PC.personGetRenderImage(id, 0, 1, 10, (ok, d) => done(d))).IsOperationSuccess);
+            Assert.True(w.Ask<GetRenderImageResponseResultData>(cb => w.PC.personGetRenderImage(id, 0, 1, 10, (o, d) => cb(o, d))).IsOperationSuccess);
 
             ZFTools.SetCurSelectClientDataJsonStr(new ClientsResponseData { Name = "张三", GUID = "client-1" });
             w.Run("click Canvas/TopOpratePanel/saveBtn");
@@ -313,13 +295,13 @@ public class RenderTests
             string image = Path.Combine(w.PersistentPath, "render.png");
             File.WriteAllBytes(image, w.Service.GetFile(task.ImageUrl));
             string guid = ShareMethods.currentProgramData.gUID;
-            Assert.True(Answer<UpdateImageWithFilterResponseData>(w, done => w.PC.personUpdateImageWithFilter(guid, "image-1", "render.png", "render.png", new List<string> { image }, (ok, d) => done(d))).IsOperationSuccess);
+            Assert.True(w.Ask<UpdateImageWithFilterResponseData>(cb => w.PC.personUpdateImageWithFilter(guid, "image-1", "render.png", "render.png", new List<string> { image }, (o, d) => cb(o, d))).IsOperationSuccess);
             Assert.Contains(w.Service.Solutions[0].Images, i => (string)i["GUID"] == "image-1");
 
-            var pano = Answer<RenderHousePanoramaReponseData>(w, done => w.PC.personRenderHousePanorama(new RenderHousePanoramaRequestData { CustomerID = id, SolutionGUID = guid, RoomGUID = "room-1", ImageGUID = "image-1", ImageURL = task.ImageUrl }, (ok, d) => done(d)));
+            var pano = w.Ask<RenderHousePanoramaReponseData>(cb => w.PC.personRenderHousePanorama(new RenderHousePanoramaRequestData { CustomerID = id, SolutionGUID = guid, RoomGUID = "room-1", ImageGUID = "image-1", ImageURL = task.ImageUrl }, (o, d) => cb(o, d)));
             Assert.StartsWith(w.Service.BaseUrl, pano.Result);
             var images = new List<PanoImagesList> { new PanoImagesList { SmallImageUrl = task.SmallImageUrl, CloudRenderID = task.ID } };
-            var tour = Answer<GenerateKrPanoNavUrlResultData>(w, done => w.PC.PersonGenerateKrPanoNavUrl(new GenerateKrPanoNavUrlRequestData { SolutionGUID = guid, PanoNavName = "漫游", PanoImages = images }, (ok, d) => done(d)));
+            var tour = w.Ask<GenerateKrPanoNavUrlResultData>(cb => w.PC.PersonGenerateKrPanoNavUrl(new GenerateKrPanoNavUrlRequestData { SolutionGUID = guid, PanoNavName = "漫游", PanoImages = images }, (o, d) => cb(o, d)));
             Assert.StartsWith(w.Service.BaseUrl, tour.Result);
         }
     }

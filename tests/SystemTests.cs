@@ -9,7 +9,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-[Collection("Player")]
 public class SystemTests
 {
     // A script that throws in every frame.
@@ -74,7 +73,6 @@ public class SystemTests
         Assert.Equal(tier, QualitySettings.masterTextureLimit);
         Assert.Equal(antiAliasing, QualitySettings.antiAliasing);
         Assert.NotEqual("Fastest", Level());
-        PlayerHost.Reset();
     }
 
     [Fact]
@@ -91,7 +89,6 @@ public class SystemTests
         Boot(2048, 4, 1800);
         Assert.NotEqual("Fastest", Level());
         Assert.Equal(8, QualitySettings.antiAliasing);
-        PlayerHost.Reset();
     }
 
     [Theory]
@@ -105,7 +102,6 @@ public class SystemTests
         Assert.Equal(9, QualitySettings.masterTextureLimit);
         Seconds(1);
         Assert.Equal(Math.Max(Band(), tier), QualitySettings.masterTextureLimit);
-        PlayerHost.Reset();
     }
 
     [Fact]
@@ -134,7 +130,6 @@ public class SystemTests
             w.Service.Stop();
             ask();
             Assert.True(UnityToService.callAPISendLog);
-            UnityToService.callAPISendLog = false;
         }
     }
 
@@ -146,9 +141,7 @@ public class SystemTests
             w.Login();
             var client = new ClientsResponseData { Name = "李女士", GUID = Guid.NewGuid().ToString() };
             ZFTools.SetCurSelectClientDataJsonStr(client);
-            ShareMethods.currentProgramData = null;
-            w.PC.BeginNewDesign();
-            Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
+            w.BeginDesign();
             foreach (bool on in new[] { false, true })
             {
                 UnityToService.callAPISendLog = on;
@@ -158,7 +151,6 @@ public class SystemTests
             Assert.True(w.Until(() => w.Service.Logs.Count > 0));
             w.Run("frames 10");
             Assert.Equal("SaveHouseLayoutSolution", (string)Assert.Single(w.Service.Logs)["MethodName"]);
-            UnityToService.callAPISendLog = false;
         }
     }
 
@@ -193,9 +185,7 @@ public class SystemTests
     {
         using (var w = new World())
         {
-            ShareMethods.currentProgramData = null;
-            w.PC.BeginNewDesign();
-            Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
+            w.BeginDesign();
             ShareMethods.currentProgramData.name = "unsaved change";
             w.PC.addLogMessage("scene 1 line");
             w.Run("send PCController noSuchMessage");

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -77,8 +78,9 @@ namespace Backend
 
         readonly Dictionary<string, Func<JObject, object>> handlers = new Dictionary<string, Func<JObject, object>>();
         readonly object gate = new object();
-        readonly Random random = new Random();
-        HttpListener listener;
+        readonly Dictionary<string, string> codes = new Dictionary<string, string>();
+        readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+        TcpListener listener;
         JObject data;
         int nextID = 2001;
         DateTime vipUntil = DateTime.Now.AddDays(-1);
@@ -87,12 +89,10 @@ namespace Backend
         public double RenderCoins { get; private set; }
         public bool LogEnabled { get; private set; }
         public Account Current { get; private set; }
-        public readonly Dictionary<string, string> Codes = new Dictionary<string, string>();
         public readonly List<Account> Accounts = new List<Account>();
         public readonly List<Client> Clients = new List<Client>();
         public readonly List<Solution> Solutions = new List<Solution>();
         public readonly List<RenderTask> Renders = new List<RenderTask>();
-        public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public readonly List<JObject> Favourites = new List<JObject>();
         public readonly List<JObject> Groups = new List<JObject>();
         public readonly List<JObject> Orders = new List<JObject>();
@@ -105,11 +105,6 @@ namespace Backend
         public readonly HashSet<int> ReadReminders = new HashSet<int>();
 
         // ---- test control (in-process only, not reachable over HTTP) ----
-        public bool Vip
-        {
-            get { return vipUntil > DateTime.Now; }
-        }
-
         public void SetVip(bool vip)
         {
             lock (gate)
@@ -139,31 +134,25 @@ namespace Backend
             lock (gate)
             {
                 string code;
-                return phone != null && Codes.TryGetValue(phone, out code) ? code : null;
+                return phone != null && codes.TryGetValue(phone, out code) ? code : null;
             }
         }
 
-        /// <summary>The render task (the latest when 0) answers status 4 (failed) from its next poll on.</summary>
-        public void FailRender(int renderID = 0)
+        // The latest render task answers status 4 (failed) from its next poll on.
+        public void FailRender()
         {
             lock (gate)
             {
-                RenderTask task = renderID == 0 ? Renders.LastOrDefault() : Renders.Find(r => r.ID == renderID);
-                if (task != null)
-                {
-                    task.Fail = true;
-                }
+                Renders.Last().Fail = true;
             }
         }
 
-        /// <summary>Bytes of a stored file, by its name or its URL.</summary>
-        public byte[] GetFile(string nameOrUrl)
+        // Bytes of a stored file, by its URL.
+        public byte[] GetFile(string url)
         {
             lock (gate)
             {
-                int at = nameOrUrl.LastIndexOf("files/", StringComparison.Ordinal);
-                byte[] bytes;
-                return Files.TryGetValue(at < 0 ? nameOrUrl : nameOrUrl.Substring(at + 6), out bytes) ? bytes : null;
+                return files[url.Substring(BaseUrl.Length + 6)];
             }
         }
 
@@ -173,91 +162,115 @@ namespace Backend
             BaseUrl = "http://127.0.0.1:" + port + "/";
             string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")).Replace("{base}", BaseUrl);
             data = JsonConvert.DeserializeObject<JObject>(text, ReadSettings);
-            if (Accounts.Count == 0)
-            {
-                Accounts.AddRange(Arr("accounts").Select(a => a.ToObject<Account>()));
-            }
-            HttpListener l = new HttpListener();
-            l.Prefixes.Add(BaseUrl);
+            Accounts.AddRange(Arr("accounts").Select(a => a.ToObject<Account>()));
+            TcpListener l = new TcpListener(IPAddress.Loopback, port);
             l.Start();
             listener = l;
             Task.Run(async () =>
             {
-                while (l.IsListening)
+                while (true)
                 {
-                    HttpListenerContext ctx;
+                    TcpClient client;
                     try
                     {
-                        ctx = await l.GetContextAsync();
+                        client = await l.AcceptTcpClientAsync();
                     }
                     catch (Exception)
                     {
                         break;
                     }
-                    _ = Task.Run(() => Handle(ctx));
+                    _ = Task.Run(() => Handle(client, l));
                 }
             });
         }
 
         public void Stop()
         {
-            if (listener != null)
+            lock (gate)
             {
-                listener.Stop();
-                listener.Close();
-                listener = null;
+                if (listener != null)
+                {
+                    listener.Stop();
+                    listener = null;
+                }
             }
         }
 
-        void Handle(HttpListenerContext ctx)
+        // One request a connection: "METHOD /path HTTP/1.1", headers, a Content-Length body; the answer closes it.
+        // A request read after Stop gets no answer, only the closed connection.
+        void Handle(TcpClient client, TcpListener from)
         {
-            int status = 200;
-            string type = "application/json; charset=utf-8";
-            byte[] body;
-            try
+            using (client)
             {
-                string path = ctx.Request.Url.AbsolutePath.TrimStart('/');
-                bool get = ctx.Request.HttpMethod == "GET";
+                Stream stream = new BufferedStream(client.GetStream());
+                string head = "";
+                byte[] input;
+                try
+                {
+                    while (!head.EndsWith("\r\n\r\n"))
+                    {
+                        int c = stream.ReadByte();
+                        head += c < 0 ? throw new EndOfStreamException() : (char)c;
+                    }
+                    string length = head.Split("\r\n").FirstOrDefault(h => h.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase));
+                    input = new byte[length == null ? 0 : int.Parse(length.Substring(15))];
+                    stream.ReadExactly(input);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                string path = head.Split(' ')[1].TrimStart('/');
+                bool get = head.StartsWith("GET ");
+                int status = 200;
+                string type = "application/json; charset=utf-8";
+                byte[] body;
                 Func<JObject, object> handler;
                 lock (gate)
                 {
-                    if (get && path.StartsWith("files/") && Files.TryGetValue(Uri.UnescapeDataString(path.Substring(6)), out body))
+                    if (listener != from)
                     {
-                        type = path.EndsWith(".html") ? "text/html; charset=utf-8" : path.EndsWith(".png") ? "image/png" : "application/octet-stream";
+                        return;
                     }
-                    else if (get && path.StartsWith("static/"))
+                    try
                     {
-                        body = Png;
-                        type = "image/png";
+                        if (get && path.StartsWith("files/") && files.TryGetValue(path.Substring(6), out body))
+                        {
+                            type = path.EndsWith(".html") ? "text/html; charset=utf-8" : path.EndsWith(".png") ? "image/png" : "application/octet-stream";
+                        }
+                        else if (get && path.StartsWith("static/"))
+                        {
+                            body = Png;
+                            type = "image/png";
+                        }
+                        else if (!get && path.StartsWith("api/") && handlers.TryGetValue(path.Substring(4), out handler))
+                        {
+                            string text = Encoding.UTF8.GetString(input);
+                            JObject request = text.Trim().Length == 0 ? new JObject() : JsonConvert.DeserializeObject<JObject>(text, ReadSettings);
+                            body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(handler(request)));
+                        }
+                        else
+                        {
+                            status = 404;
+                            body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Fail("Not found: " + path)));
+                        }
                     }
-                    else if (!get && path.StartsWith("api/") && handlers.TryGetValue(path.Substring(4), out handler))
+                    catch (Exception e)
                     {
-                        string text = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                        JObject request = text.Trim().Length == 0 ? new JObject() : JsonConvert.DeserializeObject<JObject>(text, ReadSettings);
-                        body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(handler(request)));
+                        status = 500;
+                        body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Fail(e.GetType().Name + ": " + e.Message)));
                     }
-                    else
+                    try
                     {
-                        status = 404;
-                        body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Fail("Not found: " + path)));
+                        stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + status + " " + (HttpStatusCode)status + "\r\nContent-Type: " + type
+                            + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+                        stream.Write(body);
+                        stream.Flush();
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
-            }
-            catch (Exception e)
-            {
-                status = 500;
-                body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Fail(e.GetType().Name + ": " + e.Message)));
-            }
-            try
-            {
-                ctx.Response.StatusCode = status;
-                ctx.Response.ContentType = type;
-                ctx.Response.ContentLength64 = body.Length;
-                ctx.Response.OutputStream.Write(body, 0, body.Length);
-                ctx.Response.Close();
-            }
-            catch (Exception)
-            {
             }
         }
 
@@ -326,26 +339,14 @@ namespace Backend
             return Arr("products").FirstOrDefault(p => (int)p["ID"] == id);
         }
 
-        JObject Fee(int imageType)
-        {
-            return Arr("renderFees").FirstOrDefault(f => (int)f["ImageType"] == imageType);
-        }
-
-        /// <summary>The account named by the request's key, or the logged-in one when the key is missing or 0.</summary>
-        Account Who(JObject o, string key)
-        {
-            int id = key == null ? 0 : I(o, key);
-            return id > 0 ? Accounts.Find(a => a.ID == id) : Current;
-        }
-
         string SaveFile(string name, byte[] bytes)
         {
             name = (nextID++) + "_" + Regex.Replace(name ?? "file", "[^A-Za-z0-9._-]", "_");
-            Files[name] = bytes;
+            files[name] = bytes;
             return BaseUrl + "files/" + name;
         }
 
-        /// <summary>Stores an uploaded file object {FileName, Data} and gives its URL; a remote {FileName, Url} keeps its URL.</summary>
+        // Stores an uploaded file object {FileName, Data} and gives its URL; a remote {FileName, Url} keeps its URL.
         string Store(JToken file)
         {
             JObject f = file as JObject;
@@ -354,12 +355,6 @@ namespace Backend
                 return null;
             }
             return f["Data"] == null ? S(f, "Url") : SaveFile(S(f, "FileName"), Convert.FromBase64String(S(f, "Data")));
-        }
-
-        bool CodeOk(string phone, string code)
-        {
-            string stored;
-            return phone != null && Codes.TryGetValue(phone, out stored) && stored == code;
         }
 
         Account ByPhone(string phone)
@@ -377,8 +372,8 @@ namespace Backend
             {
                 return Fail(mustBeRegistered.Value ? "This phone number is not registered" : "This phone number is already registered");
             }
-            Codes[phone] = random.Next(100000, 1000000).ToString();
-            Console.WriteLine("SMS to " + phone + ": " + Codes[phone]);
+            codes[phone] = Random.Shared.Next(100000, 1000000).ToString();
+            Console.WriteLine("SMS to " + phone + ": " + codes[phone]);
             return Ok(new { Phone = phone });
         }
 
@@ -392,13 +387,13 @@ namespace Backend
                 CustomerCurrentRangeType = a.RangeType,
                 CustomerSupportRangeTypes = a.RangeTypes,
                 YZAppMemberShipExpiredOn = vipUntil.ToString("yyyy-MM-dd HH:mm:ss"),
-                IsYZAppMemberShipExpired = !Vip
+                IsYZAppMemberShipExpired = vipUntil <= DateTime.Now
             };
         }
 
         object Login(string phone, string code, bool register, bool create)
         {
-            if (!CodeOk(phone, code))
+            if (code == null || GetVerifyCode(phone) != code)
             {
                 return Fail("Wrong verification code");
             }
@@ -420,9 +415,12 @@ namespace Backend
             return Ok(LoginResult(a));
         }
 
-        object Session(Func<Account, object> action)
+        // The action for the account the request's key names, or for the logged-in one when the key is missing or 0.
+        object Session(Func<Account, object> action, JObject o = null, string key = null)
         {
-            return Current == null ? Fail("Not logged in") : action(Current);
+            int id = key == null ? 0 : I(o, key);
+            Account a = id > 0 ? Accounts.Find(x => x.ID == id) : Current;
+            return a == null ? Fail("Not logged in") : action(a);
         }
 
         object ClientItem(Client c)
@@ -448,33 +446,6 @@ namespace Backend
             return Arr("products").Where(p => (Has(S(p, "Name"), key) || Has(S(p, "Title"), key)) && (category == 0 || (int)p["CategoryID"] == category)).ToList();
         }
 
-        object Summary(JObject p)
-        {
-            int stock = (int)p["StockCount"];
-            return new
-            {
-                DraftID = 0, ID = (int)p["ID"], CategoryID = (int)p["CategoryID"], CanUseIn3D = (bool)p["CanUseIn3D"],
-                Name = S(p, "Name"), Title = S(p, "Title"), BrandName = S(p, "BrandName"), BrandID = (int)p["BrandID"],
-                SeriesName = S(p, "SeriesName"), Style = S(p, "Style"), Meterial = S(p, "Meterial"), MiddleImageURL = S(p, "ImageUrl"),
-                ProductCompanyID = (int)p["BrandID"], UpdatedOn = S(p, "UpdatedOn"), IsMaterial = (bool)p["IsMaterial"],
-                AreaSizeSquareMeters = (double)p["AreaSizeSquareMeters"], ProductCompanyIsPublicSelling = true,
-                CanSell = stock != 0, CanSellTootips = stock == 0 ? "Out of stock" : "",
-                DefaultFinallyPrice = (double)p["Price"], DefaultCrossedPrice = (double)p["CrossedPrice"], DefaultPriceID = (int)p["PriceID"],
-                PublishDate = S(p, "UpdatedOn").Substring(0, 10) + "~" + S(p, "UpdatedOn").Substring(0, 10),
-                ProductDetailURL = BaseUrl + "static/product_" + p["ID"] + ".html"
-            };
-        }
-
-        object Spend(Account a, double price, string what)
-        {
-            if (price > RenderCoins)
-            {
-                return Fail("Not enough render coins: " + what + " costs " + price + ", balance " + RenderCoins);
-            }
-            Coins(a.ID, -price, what);
-            return null;
-        }
-
         void Coins(int customerID, double amount, string what)
         {
             RenderCoins += amount;
@@ -486,7 +457,7 @@ namespace Backend
 
         object NewRender(Account a, int imageType, string solutionGUID, string roomGUID, string inputJson)
         {
-            JObject fee = Fee(imageType);
+            JObject fee = Arr("renderFees").FirstOrDefault(f => (int)f["ImageType"] == imageType);
             if (fee == null)
             {
                 return Fail("Unknown image type " + imageType);
@@ -495,38 +466,15 @@ namespace Backend
             {
                 return Fail("The render request has no render data");
             }
-            object refused = Spend(a, (double)fee["Price"], "render " + S(fee, "SizeLabel"));
-            if (refused != null)
+            double price = (double)fee["Price"];
+            if (price > RenderCoins)
             {
-                return refused;
+                return Fail("Not enough render coins: render " + S(fee, "SizeLabel") + " costs " + price + ", balance " + RenderCoins);
             }
-            RenderTask task = new RenderTask { ID = nextID++, CustomerID = a.ID, ImageType = imageType, Price = (double)fee["Price"], SolutionGUID = solutionGUID, RoomGUID = roomGUID, InputJson = inputJson, CreatedOn = Now() };
+            Coins(a.ID, -price, "render " + S(fee, "SizeLabel"));
+            RenderTask task = new RenderTask { ID = nextID++, CustomerID = a.ID, ImageType = imageType, Price = price, SolutionGUID = solutionGUID, RoomGUID = roomGUID, InputJson = inputJson, CreatedOn = Now() };
             Renders.Add(task);
             return Ok(new { RenderTaskID = task.ID });
-        }
-
-        object RenderStatus(RenderTask t)
-        {
-            if (t.Fail && t.Status != 4)
-            {
-                t.Status = 4;
-                Coins(t.CustomerID, t.Price, "refund of failed render " + t.ID);
-            }
-            else if (!t.Fail && t.Status < 3)
-            {
-                t.Status++;
-                if (t.Status == 3)
-                {
-                    t.ImageUrl = SaveFile("render_" + t.ID + ".png", Png);
-                    t.SmallImageUrl = SaveFile("render_" + t.ID + "_s.png", Png);
-                }
-            }
-            return Ok(new { Status = t.Status, Progress = t.Status == 4 ? 0 : t.Status * 100 / 3, ExportImageUrl = t.ImageUrl, ExportSmallImageUrl = t.SmallImageUrl });
-        }
-
-        object RenderItem(RenderTask t)
-        {
-            return new { RenderID = t.ID, t.ImageType, t.Status, ImageUrl = t.ImageUrl, SmallImageUrl = t.SmallImageUrl, t.SolutionGUID, t.RoomGUID, t.CreatedOn };
         }
 
         JObject Group(string guid)
@@ -552,42 +500,29 @@ namespace Backend
             Dictionary<string, Func<JObject, object>> h = handlers;
 
             // A. account & login
-            h["personalLoginToService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), false, false);
-            h["personalregistToService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), true, true);
+            h["personalLoginToService"] = h["PersonMulitDeviceLoginService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), false, false);
+            h["personalregistToService"] = h["PersonDeviceRegisterService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), true, true);
             h["personRegisterVerifyCodeToService"] = b => SendCode(S(b, "phoneNum"), false);
             h["personLoginVerifyCodeToService"] = b => SendCode(S(b, "phoneNum"), true);
             h["personDeviceSendVerifyCodeService"] = b => SendCode(S(b, "phoneNum"), null);
-            h["PersonDeviceRegisterService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), true, true);
-            h["PersonMulitDeviceLoginService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), false, false);
             h["PersonDeviceLoginAndRegisterService"] = b => Login(S(b, "phoneNum"), S(b, "verifyCode"), false, true);
             h["PerosnNewDeviceAutoLogService"] = b => Session(a => Ok(LoginResult(a)));
-            h["PersonDeviceLogoffNewService"] = b => Session(a => { Current = null; return Ok(); });
-            h["persontDeviceLogoffService"] = b => Session(a => { Current = null; return Ok(); });
+            h["PersonDeviceLogoffNewService"] = h["persontDeviceLogoffService"] = b => Session(a => { Current = null; return Ok(); });
             h["persontDeviceAutoLoginService"] = b => Session(a => Ok(new { CustomerID = a.ID, CustomerCurrentRangeType = a.RangeType, CustomerSupportRangeTypes = a.RangeTypes }));
             h["personBindLoginService"] = b => Fail(LicenceRefusal);
             h["SendPhoneVerifyCodeForPadBind"] = b => Fail(LicenceRefusal);
             h["personResetAndAgainBindLicenseService"] = b => Fail(LicenceRefusal);
-            h["personSetIsReadRegisterCylelixGiftPackServeice"] = b =>
+            h["personSetIsReadRegisterCylelixGiftPackServeice"] = b => Session(a =>
             {
-                Account a = Who(b, "CustomerID");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 a.GiftPackRead = true;
                 return Ok(new { IsRead = true });
-            };
-            h["personGetRegisterCylelixGiftPackServeice"] = b =>
+            }, b, "CustomerID");
+            h["personGetRegisterCylelixGiftPackServeice"] = b => Session(a =>
             {
-                Account a = Who(b, "CustomerID");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 JObject pack = (JObject)data["giftPack"].DeepClone();
                 pack["IsRead"] = a.GiftPackRead;
                 return Ok(pack);
-            };
+            }, b, "CustomerID");
             h["UpdateCustomerIdentity"] = b => Session(a => { a.IdentityType = I(b, "type"); return Ok(new { IdentityType = a.IdentityType }); });
             h["UpdateIndentityAddressDetail"] = b => Session(a => { a.Address = S(b, "address"); return Ok(new { CustomerAddressDetail = a.Address }); });
             h["UpdateIndentityName"] = b => Session(a =>
@@ -610,52 +545,35 @@ namespace Backend
                 return Ok(new { CustomerCurrentRangeType = range });
             });
             h["personGetFeeConfsService"] = b => Ok(data["feeConfs"]);
-            h["personMemberShipGetQCUrlService"] = b =>
+            h["personMemberShipGetQCUrlService"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
                 JObject fee = Arr("feeConfs").FirstOrDefault(f => (int)f["PeriodType"] == I(b, "periodType"));
-                if (a == null || fee == null)
+                if (fee == null)
                 {
-                    return Fail(a == null ? "Unknown customer" : "Unknown membership period " + I(b, "periodType"));
+                    return Fail("Unknown membership period " + I(b, "periodType"));
                 }
                 return Ok(new { QCUrl = SaveFile("qr_" + a.ID + "_" + fee["PeriodType"] + ".png", Png), PeriodType = (int)fee["PeriodType"], Price = (double)fee["Price"] });
-            };
-            h["personGetCoinHistroyService"] = b =>
+            }, b, "customerID");
+            h["personGetCoinHistroyService"] = b => Session(a =>
             {
-                JObject q = D(b, "data");
-                Account a = Who(q, "CustomerID");
-                if (a == null)
-                {
-                    return Fail("Not logged in");
-                }
                 List<JObject> items = CoinHistory.Where(c => (int)c["CustomerID"] == a.ID).Reverse().ToList();
-                return Ok(new { RecordCount = items.Count, Balance = RenderCoins, Items = Page(items, I(q, "PageIndex"), I(q, "PageSize")) });
-            };
+                return Ok(new { RecordCount = items.Count, Balance = RenderCoins, Items = Page(items, I(D(b, "data"), "PageIndex"), I(D(b, "data"), "PageSize")) });
+            }, D(b, "data"), "CustomerID");
 
             // B. clients
-            h["personGetCustomerClientsService"] = b =>
+            h["personGetCustomerClientsService"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 List<Client> found = Clients.Where(c => c.CustomerID == a.ID && Has(c.Name, S(b, "key"))).OrderByDescending(c => c.ID).ToList();
                 return Ok(new { RecordCount = found.Count, Items = Page(found, I(b, "pageIndex"), I(b, "pageSize")).Select(ClientItem) });
-            };
-            h["personCreateCustomerService"] = b =>
+            }, b, "customerID");
+            h["personCreateCustomerService"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 JObject d = D(b, "data");
                 Client c = new Client { ID = nextID++, CustomerID = a.ID, GUID = S(d, "GUID") ?? NewGuid(), Phone = S(d, "Phone"), Address = S(d, "Address"), CreatedOn = Now() };
                 c.Name = string.IsNullOrWhiteSpace(S(d, "Name")) ? "Client " + c.ID : S(d, "Name");
                 Clients.Add(c);
                 return Ok(ClientItem(c));
-            };
+            }, b, "customerID");
             h["personGetCutomerInfoService"] = b =>
             {
                 Client c = Clients.Find(x => x.ID == I(b, "customerId"));
@@ -677,17 +595,12 @@ namespace Backend
             };
 
             // C. solutions
-            h["personGetHouseLayoutSolutionService"] = b =>
+            h["personGetHouseLayoutSolutionService"] = b => Session(a =>
             {
                 JObject q = D(b, "data");
-                Account a = Who(q, "CustomerID");
-                if (a == null)
-                {
-                    return Fail("Not logged in");
-                }
                 List<Solution> found = Solutions.Where(s => s.CustomerID == a.ID && Has(s.Name, S(q, "Key")) && (S(q, "ClientGUID") == null || s.ClientGUID == S(q, "ClientGUID"))).OrderByDescending(s => s.ID).ToList();
                 return Ok(new { RecordCount = found.Count, Items = Page(found, I(q, "PageIndex"), I(q, "PageSize")).Select(SolutionItem) });
-            };
+            }, D(b, "data"), "CustomerID");
             h["personGetHouseLayoutSolutionDetailOnlineService"] = b =>
             {
                 Solution s = Solutions.Find(x => x.GUID == S(b, "guiID"));
@@ -702,25 +615,19 @@ namespace Backend
                     Products = s.ProductIDs.Select(p => new { ProductID = p })
                 });
             };
-            h["personDeleteHouseLayoutSolutionService"] = b =>
+            h["personDeleteHouseLayoutSolutionService"] = b => Session(a =>
             {
-                Account a = Who(b, "customerId");
-                Solution s = Solutions.Find(x => x.GUID == S(b, "guiId") && a != null && x.CustomerID == a.ID);
+                Solution s = Solutions.Find(x => x.GUID == S(b, "guiId") && x.CustomerID == a.ID);
                 if (s == null)
                 {
                     return Fail("Unknown solution " + S(b, "guiId"));
                 }
                 Solutions.Remove(s);
                 return Ok(new { s.GUID });
-            };
-            h["SaveHouseToServer"] = b =>
+            }, b, "customerId");
+            h["SaveHouseToServer"] = b => Session(a =>
             {
                 JObject q = D(b, "data");
-                Account a = Who(q, "CutomerID");
-                if (a == null)
-                {
-                    return Fail("SaveHouseLayoutSolution : not logged in");
-                }
                 Dictionary<string, string> urls = new Dictionary<string, string>();
                 foreach (JToken f in (b["imagePaths"] as JArray) ?? new JArray())
                 {
@@ -734,7 +641,7 @@ namespace Backend
                 Solution s = Solutions.Find(x => x.GUID == S(q, "GUID") && x.CustomerID == a.ID);
                 if (string.IsNullOrEmpty(S(q, "GUID")) || (!urls.TryGetValue(S(q, "JsonFileKey") ?? "", out jsonUrl) && s == null))
                 {
-                    return Fail("SaveHouseLayoutSolution : the design file was not uploaded");
+                    return Fail("The design file was not uploaded");
                 }
                 JObject user = q["SolutionUser"] as JObject;
                 Client c = Clients.Find(x => x.CustomerID == a.ID && x.GUID == (S(q, "SolutionUserGUID") ?? S(user ?? new JObject(), "GUID")));
@@ -771,7 +678,7 @@ namespace Backend
                     SolutionUser = c == null ? null : new { GUID = c.GUID, SolutionUserID = c.ID },
                     UploadedFileUrls = urls.Select(u => new { Key = u.Key, Url = u.Value })
                 });
-            };
+            }, D(b, "data"), "CutomerID");
             h["personGetAIRoomsService"] = b =>
             {
                 int? style = N(b, "styleID");
@@ -809,21 +716,27 @@ namespace Backend
                 List<JObject> found = FindProducts(D(b, "data"));
                 return Ok(new { RecordCount = found.Count, Products = Page(found, I(D(b, "data"), "PageIndex"), I(D(b, "data"), "PageSize")) });
             };
-            h["personGetCustomerMiniProductsOnlineService"] = b =>
+            h["personGetCustomerMiniProductsOnlineService"] = b => Session(a =>
             {
-                Account a = Who(D(b, "data"), "CustomerID");
-                if (a == null)
-                {
-                    return Fail("Not logged in");
-                }
                 HashSet<int> mine = new HashSet<int>(Favourites.Where(f => (int)f["CustomerID"] == a.ID && (int)f["Type"] == 1).Select(f => (int)f["ObjectID"]));
                 List<JObject> found = FindProducts(D(b, "data")).Where(p => mine.Contains((int)p["ID"])).ToList();
                 return Ok(new { RecordCount = found.Count, Products = found });
-            };
+            }, D(b, "data"), "CustomerID");
             h["GetProductSummaries"] = b =>
             {
                 List<JObject> found = FindProducts(D(b, "data"));
-                return Ok(new { RecordCount = found.Count, Products = Page(found, I(D(b, "data"), "PageIndex"), I(D(b, "data"), "PageSize")).Select(Summary) });
+                return Ok(new { RecordCount = found.Count, Products = Page(found, I(D(b, "data"), "PageIndex"), I(D(b, "data"), "PageSize")).Select(p => new
+                {
+                    DraftID = 0, ID = (int)p["ID"], CategoryID = (int)p["CategoryID"], CanUseIn3D = (bool)p["CanUseIn3D"],
+                    Name = S(p, "Name"), Title = S(p, "Title"), BrandName = S(p, "BrandName"), BrandID = (int)p["BrandID"],
+                    SeriesName = S(p, "SeriesName"), Style = S(p, "Style"), Meterial = S(p, "Meterial"), MiddleImageURL = S(p, "ImageUrl"),
+                    ProductCompanyID = (int)p["BrandID"], UpdatedOn = S(p, "UpdatedOn"), IsMaterial = (bool)p["IsMaterial"],
+                    AreaSizeSquareMeters = (double)p["AreaSizeSquareMeters"], ProductCompanyIsPublicSelling = true,
+                    CanSell = (int)p["StockCount"] != 0, CanSellTootips = (int)p["StockCount"] == 0 ? "Out of stock" : "",
+                    DefaultFinallyPrice = (double)p["Price"], DefaultCrossedPrice = (double)p["CrossedPrice"], DefaultPriceID = (int)p["PriceID"],
+                    PublishDate = S(p, "UpdatedOn").Substring(0, 10) + "~" + S(p, "UpdatedOn").Substring(0, 10),
+                    ProductDetailURL = BaseUrl + "static/product_" + p["ID"] + ".html"
+                }) });
             };
             h["personGetRecommedingProductsServie"] = b =>
             {
@@ -860,24 +773,17 @@ namespace Backend
                 List<JObject> found = Arr("materials").Where(m => (I(b, "categoryID") == 0 || (int)m["CategoryID"] == I(b, "categoryID")) && (int)m["Type"] == I(b, "type") && Has(S(m, "Name"), S(b, "searchchar"))).ToList();
                 return Ok(new { RecordCount = found.Count, Materials = Page(found, I(b, "pageIndex"), I(b, "pageSize")) });
             };
-            h["personProductModelQCTestSuccessService"] = b =>
+            Func<JObject, bool, object> qc = (b, passed) =>
             {
                 if (Product(I(b, "productID")) == null)
                 {
                     return Fail("Unknown product " + I(b, "productID"));
                 }
-                QCResults.Add(JObject.FromObject(new { ProductID = I(b, "productID"), Passed = true, Note = (string)null, CreatedOn = Now() }));
-                return Ok(new { ProductID = I(b, "productID"), Passed = true });
+                QCResults.Add(JObject.FromObject(new { ProductID = I(b, "productID"), Passed = passed, Note = S(b, "note") }));
+                return Ok(new { ProductID = I(b, "productID"), Passed = passed });
             };
-            h["personProductModelQCTestFailedService"] = b =>
-            {
-                if (Product(I(b, "productID")) == null)
-                {
-                    return Fail("Unknown product " + I(b, "productID"));
-                }
-                QCResults.Add(JObject.FromObject(new { ProductID = I(b, "productID"), Passed = false, Note = S(b, "note"), CreatedOn = Now() }));
-                return Ok(new { ProductID = I(b, "productID"), Passed = false });
-            };
+            h["personProductModelQCTestSuccessService"] = b => qc(b, true);
+            h["personProductModelQCTestFailedService"] = b => qc(b, false);
             h["GetProductSalePriceDetailsToService"] = b =>
             {
                 HashSet<int> ids = new HashSet<int>(((D(b, "data")["ProductPriceIDs"] as JArray) ?? new JArray()).Select(t => (int)t));
@@ -891,45 +797,38 @@ namespace Backend
             h["GetIntroducitonService"] = b => Ok(data["introductions"]);
 
             // E. favourites
-            h["personAddFavoriteSerivice"] = b =>
+            h["personAddFavoriteSerivice"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 if (!Favourites.Any(f => (int)f["CustomerID"] == a.ID && (int)f["Type"] == I(b, "type") && (int)f["ObjectID"] == I(b, "objectID")))
                 {
-                    Favourites.Add(JObject.FromObject(new { CustomerID = a.ID, Type = I(b, "type"), ObjectID = I(b, "objectID"), CreatedOn = Now() }));
+                    Favourites.Add(JObject.FromObject(new { CustomerID = a.ID, Type = I(b, "type"), ObjectID = I(b, "objectID") }));
                 }
                 return Ok(new { Count = Favourites.Count(f => (int)f["CustomerID"] == a.ID) });
-            };
-            h["personDelFavoriteSerivice"] = b =>
+            }, b, "customerID");
+            h["personDelFavoriteSerivice"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
-                JObject fav = a == null ? null : Favourites.Find(f => (int)f["CustomerID"] == a.ID && (int)f["Type"] == I(b, "type") && (int)f["ObjectID"] == I(b, "objectID"));
+                JObject fav = Favourites.Find(f => (int)f["CustomerID"] == a.ID && (int)f["Type"] == I(b, "type") && (int)f["ObjectID"] == I(b, "objectID"));
                 if (fav == null)
                 {
                     return Fail("Not a favourite");
                 }
                 Favourites.Remove(fav);
                 return Ok(new { Count = Favourites.Count(f => (int)f["CustomerID"] == a.ID) });
-            };
-            h["AddCustomerFavoriteGroup_iPad"] = b =>
+            }, b, "customerID");
+            h["AddCustomerFavoriteGroup_iPad"] = b => Session(a =>
             {
                 JObject d = D(b, "data");
-                Account a = Who(d, "CustomerID");
                 JArray groups = (d["groupList"] as JArray) ?? new JArray();
-                if (a == null || groups.Count == 0)
+                if (groups.Count == 0)
                 {
-                    return Fail(a == null ? "Not logged in" : "The group has no style");
+                    return Fail("The group has no style");
                 }
                 JArray keys = (b["keys"] as JArray) ?? new JArray();
                 int id = nextID++;
                 JObject g = JObject.FromObject(new
                 {
                     ID = id, GUID = NewGuid(), GroupGUID = S((JObject)groups[0], "GUID"), RelationGUID = NewGuid(), CustomerID = a.ID, GroupName = "Group " + id,
-                    ImageURL = keys.Count > 0 ? (string)keys[0] : null, Keys = keys, Groups = groups, Products = (d["groupProList"] as JArray) ?? new JArray()
+                    ImageURL = keys.Count > 0 ? (string)keys[0] : null, Groups = groups, Products = (d["groupProList"] as JArray) ?? new JArray()
                 });
                 Groups.Add(g);
                 return new
@@ -938,7 +837,7 @@ namespace Backend
                     ActionResult = new { Result = "Success", Message = "" },
                     GroupRelation = new { GUID = S(g, "GUID"), GroupGUID = S(g, "GroupGUID"), RelationGUID = S(g, "RelationGUID"), RelationImageUrl = S(g, "ImageURL") }
                 };
-            };
+            }, D(b, "data"), "CustomerID");
             h["RemoveFavrioutGroups"] = b =>
             {
                 JObject g = Group(S(b, "guid"));
@@ -965,11 +864,11 @@ namespace Backend
                 Favourites.RemoveAll(f => (int)f["CustomerID"] == a.ID && (int)f["Type"] == 2 && (int)f["ObjectID"] == s.ID);
                 if (s.Favourite)
                 {
-                    Favourites.Add(JObject.FromObject(new { CustomerID = a.ID, Type = 2, ObjectID = s.ID, CreatedOn = Now() }));
+                    Favourites.Add(JObject.FromObject(new { CustomerID = a.ID, Type = 2, ObjectID = s.ID }));
                 }
                 return Ok(new { s.GUID, IsFavorite = s.Favourite });
             });
-            Func<JObject, object> groupDetail = b =>
+            h["GroupDetailService"] = h["GroupDetailOnlineService"] = b =>
             {
                 JObject g = Group(S(b, "guid"));
                 if (g == null)
@@ -979,22 +878,37 @@ namespace Backend
                 HashSet<int> ids = new HashSet<int>(((JArray)g["Products"]).Select(p => I((JObject)p, "productID")));
                 return Ok(new { FavoriteGroups = g["Groups"], FavoriteGroupRelations = new[] { GroupItem(g) }, FavoriteGroupProducts = g["Products"], CoreProducts = Arr("products").Where(p => ids.Contains((int)p["ID"])) });
             };
-            h["GroupDetailService"] = groupDetail;
-            h["GroupDetailOnlineService"] = groupDetail;
 
             // F. render
             h["personGetRenderFeesService"] = b => Ok(data["renderFees"]);
-            h["personGetCoinCountService"] = b => Who(b, "customerID") == null ? Fail("Unknown customer") : Ok(RenderCoins);
+            h["personGetCoinCountService"] = b => Session(a => Ok(RenderCoins), b, "customerID");
             h["SubmitRenderService"] = b =>
             {
                 JObject d = D(b, "data");
-                Account a = Who(d, "CustomerID");
-                return a == null ? Fail("Not logged in") : NewRender(a, I(d, "ExportImageType"), S(d, "SolutionGUID"), S(d, "RoomGUID"), S(d, "InputJson"));
+                return Session(a => NewRender(a, I(d, "ExportImageType"), S(d, "SolutionGUID"), S(d, "RoomGUID"), S(d, "InputJson")), d, "CustomerID");
             };
             h["RenderStatusService"] = b =>
             {
                 RenderTask t = Renders.Find(r => r.ID == I(b, "renderID"));
-                return t == null ? Fail("Unknown render task " + I(b, "renderID")) : RenderStatus(t);
+                if (t == null)
+                {
+                    return Fail("Unknown render task " + I(b, "renderID"));
+                }
+                if (t.Fail && t.Status != 4)
+                {
+                    t.Status = 4;
+                    Coins(t.CustomerID, t.Price, "refund of failed render " + t.ID);
+                }
+                else if (!t.Fail && t.Status < 3)
+                {
+                    t.Status++;
+                    if (t.Status == 3)
+                    {
+                        t.ImageUrl = SaveFile("render_" + t.ID + ".png", Png);
+                        t.SmallImageUrl = SaveFile("render_" + t.ID + "_s.png", Png);
+                    }
+                }
+                return Ok(new { Status = t.Status, Progress = t.Status == 4 ? 0 : t.Status * 100 / 3, ExportImageUrl = t.ImageUrl, ExportSmallImageUrl = t.SmallImageUrl });
             };
             h["personGetRenderConfigService"] = b => Ok(new { SpotLights = data["lights"]["SpotLights"], AreaLights = data["lights"]["AreaLights"], ImageTypes = data["renderFees"], RenderCoins = RenderCoins });
             h["personGetValidResolutionForRenderIDService"] = b =>
@@ -1006,38 +920,32 @@ namespace Backend
                     Resolutions = Arr("renderFees").Where(f => (int)f["ImageType"] != r.ImageType).Select(f => new { ResolutionID = (int)f["ImageType"], SizeLabel = S(f, "SizeLabel"), Price = (double)f["Price"] })
                 }));
             };
-            h["personRenderWithNewResolutionService"] = b =>
+            h["personRenderWithNewResolutionService"] = b => Session(a =>
             {
-                Account a = Who(b, "customerID");
                 RenderTask t = Renders.Find(r => r.ID == I(b, "renderID") && r.Status == 3);
-                if (a == null || t == null)
+                if (t == null)
                 {
-                    return Fail(a == null ? "Unknown customer" : "No finished render " + I(b, "renderID"));
+                    return Fail("No finished render " + I(b, "renderID"));
                 }
                 return NewRender(a, I(b, "resolutionID"), t.SolutionGUID, t.RoomGUID, t.InputJson);
-            };
-            h["personGetRenderImageService"] = b =>
+            }, b, "customerID");
+            h["personGetRenderImageService"] = b => Session(a =>
             {
-                Account a = Who(b, "customId");
-                if (a == null)
-                {
-                    return Fail("Unknown customer");
-                }
                 Client c = Clients.Find(x => x.ID == I(b, "clientId"));
                 List<RenderTask> found = Renders.Where(r => r.CustomerID == a.ID && r.Status == 3
                     && (I(b, "clientId") == 0 || Solutions.Any(s => s.GUID == r.SolutionGUID && c != null && s.ClientGUID == c.GUID))).Reverse().ToList();
-                return Ok(new { RecordCount = found.Count, Items = Page(found, I(b, "pageIndex"), I(b, "pageSize")).Select(RenderItem) });
-            };
+                return Ok(new { RecordCount = found.Count, Items = Page(found, I(b, "pageIndex"), I(b, "pageSize")).Select(t => new { RenderID = t.ID, t.ImageType, t.Status, t.ImageUrl, t.SmallImageUrl, t.SolutionGUID, t.RoomGUID, t.CreatedOn }) });
+            }, b, "customId");
             h["personUpdateImageWithFilterService"] = b =>
             {
                 Solution s = Solutions.Find(x => x.GUID == S(b, "guid"));
-                List<JObject> files = ((b["url"] as JArray) ?? new JArray()).OfType<JObject>().ToList();
-                if (s == null || files.Count == 0)
+                List<JObject> sent = ((b["url"] as JArray) ?? new JArray()).OfType<JObject>().ToList();
+                if (s == null || sent.Count == 0)
                 {
                     return Fail(s == null ? "Unknown solution " + S(b, "guid") : "No image uploaded");
                 }
-                JObject big = files.Find(f => S(f, "FileName") == S(b, "ImageStreamName")) ?? files[0];
-                JObject small = files.Find(f => S(f, "FileName") == S(b, "SmallImageStreamName")) ?? files.Find(f => f != big) ?? big;
+                JObject big = sent.Find(f => S(f, "FileName") == S(b, "ImageStreamName")) ?? sent[0];
+                JObject small = sent.Find(f => S(f, "FileName") == S(b, "SmallImageStreamName")) ?? sent.Find(f => f != big) ?? big;
                 JObject image = s.Images.Find(i => S(i, "GUID") == S(b, "imageGUID"));
                 if (image == null)
                 {
@@ -1085,7 +993,7 @@ namespace Backend
                     return Fail(order == null ? "Unknown quotation " + S(b, "guid") : "Invalid e-mail address");
                 }
                 string url = SaveFile("quotation_" + S(order, "GUID") + ".json", Encoding.UTF8.GetBytes(order.ToString()));
-                Exports.Add(JObject.FromObject(new { OrderGUID = S(order, "GUID"), Email = email, FileUrl = url, CreatedOn = Now() }));
+                Exports.Add(JObject.FromObject(new { OrderGUID = S(order, "GUID"), Email = email, FileUrl = url }));
                 return Ok(new { GUID = S(order, "GUID"), Email = email, FileUrl = url });
             };
             h["DeleteOrder"] = b => Orders.RemoveAll(o => S(o, "GUID") == S(b, "guid")) == 0 ? Fail("Unknown quotation " + S(b, "guid")) : Ok(new { GUID = S(b, "guid") });
@@ -1109,7 +1017,7 @@ namespace Backend
                     return Fail("No diagnosis file uploaded");
                 }
                 string url = Store(f);
-                Diagnoses.Add(JObject.FromObject(new { Request = D(b, "data"), FileName = S(f, "FileName"), FileUrl = url, CreatedOn = Now() }));
+                Diagnoses.Add(JObject.FromObject(new { Request = D(b, "data"), FileName = S(f, "FileName"), FileUrl = url }));
                 return Ok();
             };
             h["GetIsLogEnabled"] = b => Ok(LogEnabled);
@@ -1121,7 +1029,7 @@ namespace Backend
             h["ExecutionLogStartService"] = b =>
             {
                 int id = nextID++;
-                ExecutionLogs.Add(JObject.FromObject(new { ID = id, StartedOn = Now(), EndedOn = (string)null }));
+                ExecutionLogs.Add(JObject.FromObject(new { ID = id, EndedOn = (string)null }));
                 return Ok(new { ID = id });
             };
             h["ExecutionLogEndService"] = b =>

@@ -1,4 +1,0 @@
-using Xunit;
-
-// The engine stand-in keeps one world per process, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
