@@ -37,13 +37,9 @@ public class SystemTests
         return QualitySettings.names[QualitySettings.GetQualityLevel()];
     }
 
-    // The texture limit this machine's free memory (MemAvailable) asks for.
-    static int Band()
-    {
-        string line = File.ReadLines("/proc/meminfo").First(l => l.StartsWith("MemAvailable:"));
-        long mb = long.Parse(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)[1]) / 1024;
-        return mb > 2000 ? 0 : mb >= 800 ? 1 : mb >= 300 ? 2 : 3;
-    }
+    // The host's device value of free memory, read by the kernel32 stand-in (0: this machine's).
+    [System.Runtime.InteropServices.DllImport("kernel32")]
+    static extern void SetAvailableMemory(ulong mb);
 
     static void Seconds(int count)
     {
@@ -92,16 +88,28 @@ public class SystemTests
     }
 
     [Theory]
-    [InlineData(2048, 0)]
-    [InlineData(256, 2)]
-    public void MemoryPollingEveryTenSecondsSetsTheFreeMemoryBandNeverUnderTheTier(int graphicsMemory, int tier)
+    [InlineData(2048, 3000, 0)]
+    [InlineData(2048, 1800, 1)]
+    [InlineData(2048, 800, 1)]
+    [InlineData(2048, 500, 2)]
+    [InlineData(2048, 100, 3)]
+    [InlineData(256, 3000, 2)]
+    public void MemoryPollingEveryTenSecondsSetsTheFreeMemoryBandNeverUnderTheTier(int graphicsMemory, ulong freeMb, int limit)
     {
-        Boot(graphicsMemory, 8, 3000);
-        QualitySettings.masterTextureLimit = 9;
-        Seconds(9);
-        Assert.Equal(9, QualitySettings.masterTextureLimit);
-        Seconds(1);
-        Assert.Equal(Math.Max(Band(), tier), QualitySettings.masterTextureLimit);
+        SetAvailableMemory(freeMb);
+        try
+        {
+            Boot(graphicsMemory, 8, 3000);
+            QualitySettings.masterTextureLimit = 9;
+            Seconds(9);
+            Assert.Equal(9, QualitySettings.masterTextureLimit);
+            Seconds(1);
+            Assert.Equal(limit, QualitySettings.masterTextureLimit);
+        }
+        finally
+        {
+            SetAvailableMemory(0);
+        }
     }
 
     [Fact]

@@ -16,6 +16,14 @@ typedef struct
     uint64_t dwAvailVirtual;
 } MEMORY_INFO;
 
+// Free memory in MB set by the host (a device value, like the graphics memory); 0 reads this machine's.
+static uint64_t hostAvailMb;
+
+void SetAvailableMemory(uint64_t mb)
+{
+    hostAvailMb = mb;
+}
+
 // Only the physical memory is filled in: the program reads nothing else.
 void GlobalMemoryStatus(MEMORY_INFO *m)
 {
@@ -34,6 +42,10 @@ void GlobalMemoryStatus(MEMORY_INFO *m)
     if (f)
     {
         fclose(f);
+    }
+    if (hostAvailMb)
+    {
+        avail = hostAvailMb * 1024 * 1024;
     }
     memset(m, 0, sizeof *m);
     m->dwLength = sizeof *m;
