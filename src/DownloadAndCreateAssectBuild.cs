@@ -167,16 +167,24 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
         {
             return;
         }
-        TexData tex = (faceB ? wall.WallMeshBTex : wall.WallMeshATex) ?? new TexData();
-        tex.ProductID = pro.ID;
         if (faceB)
         {
-            wall.WallMeshBTex = tex;
+            wall.WallMeshBTex = WithProduct(wall.WallMeshBTex, pro);
         }
         else
         {
-            wall.WallMeshATex = tex;
+            wall.WallMeshATex = WithProduct(wall.WallMeshATex, pro);
         }
+    }
+
+    /// <summary>
+    /// 贴图换成这个产品（没有贴图时新建）
+    /// </summary>
+    private static TexData WithProduct(TexData tex, Products pro)
+    {
+        tex = tex ?? new TexData();
+        tex.ProductID = pro.ID;
+        return tex;
     }
 
     /// <summary>
@@ -210,15 +218,13 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
             {
                 continue;
             }
-            TexData tex = (floor ? room.FloorTex : room.CeilingTex) ?? new TexData();
-            tex.ProductID = pro.ID;
             if (floor)
             {
-                room.FloorTex = tex;
+                room.FloorTex = WithProduct(room.FloorTex, pro);
             }
             else
             {
-                room.CeilingTex = tex;
+                room.CeilingTex = WithProduct(room.CeilingTex, pro);
             }
         }
     }
