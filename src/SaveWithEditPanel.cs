@@ -48,6 +48,11 @@ public class SaveWithEditPanel : PopupPanel
         if (!string.IsNullOrEmpty(nameInput.text))
         {
             dto.name = nameInput.text;
+            // The open design keeps the name, so the autosave and the cache save it too.
+            if (ShareMethods.currentProgramData != null)
+            {
+                ShareMethods.currentProgramData.name = dto.name;
+            }
         }
         // Re-enabled by the save callback.
         if (UIBaseManger.GetWindow<TopOpratePanel>() != null)

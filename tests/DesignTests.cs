@@ -88,6 +88,10 @@ public class DesignTests
             Assert.Equal("a1_s.png", Content(w, photo.SmallImageUrl));
             Assert.Equal(photo.downLoadUrl, (string)saved.Images.Single()["ImageURL"]);
             Assert.Equal("a1_s", (string)saved.Request["Images"][0]["SmallImageFileKey"]);
+            // The open design keeps the typed name: the autosave saves it under that name and the cache holds it.
+            AutoSaveNow(w);
+            Assert.Equal("客厅方案", w.Service.Solutions.Single().Name);
+            Assert.Contains("\"name\":\"客厅方案\"", File.ReadAllText(ZFTools.GetTemporaryTxtPath()));
 
             // A design begun by the engine takes the selected client and the name saved last.
             w.Run("send UnityToPC _DesignHouseLayoutInfoToPC {\"ProvideVersion\":2}");
