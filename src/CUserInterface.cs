@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using LitJson;
 using Athena.Calculte;
 using LantaviaService;
+using ZalviRex;
 
 /// <summary>
 /// Bridge from the UI to the design engine: acts on ShareMethods.currentProgramData and answers
@@ -58,6 +59,11 @@ public class CUserInterface : MonoBehaviour
         if (string.IsNullOrEmpty(data.houseLayoutSolutionData))
         {
             plan = NewProgramData(Guid.NewGuid().ToString(), data.HouseLayoutSolutionName, data.ClientGUID, data.ProviderVersion);
+            // A new design with nothing to load begins with the choice of how to draw it.
+            if (string.IsNullOrEmpty(data.DesignInfoDataJson) && HouseUIManger.Instance != null)
+            {
+                HouseUIManger.Instance.DrawWay.Open(string.Empty);
+            }
         }
         else
         {

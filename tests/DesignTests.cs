@@ -223,6 +223,8 @@ public class DesignTests
             w.Run("send PCController OpenTemporary");
             Assert.True(w.Until(() => ShareMethods.currentProgramData != null));
             Assert.Equal(gUID, ShareMethods.currentProgramData.gUID);
+            // A design opened with its data skips the draw-way chooser.
+            Assert.False(PlayerHost.Find("Canvas/DrawWayPanel").activeSelf);
             Assert.Equal(new List<string> { "101", "103" }, PCDatabase.pcDatabase.getProModelIDByProIDs(new List<string> { "101", "103" }));
 
             // With every product stored nothing is requested, so the cache opens with the service gone.

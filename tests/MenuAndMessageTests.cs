@@ -285,10 +285,12 @@ public class MenuAndMessageTests
     [Fact]
     public void TracingTakesImagesUpTo4096AndRefusesLarger()
     {
-        using (World w = Design())
+        using (World w = new World())
         {
             string big = Png(w, "big.png", 4097, 100), fit = Png(w, "fit.png", 4096, 4096);
-            ZalviRex.HouseUIManger.Instance.DrawWay.Open(string.Empty);
+            // A new design with nothing to load opens with the draw-way chooser.
+            w.BeginDesign();
+            Assert.True(Win("DrawWayPanel").activeSelf);
             w.Run("click Canvas/DrawWayPanel/facsimileBtn");
             Assert.True(Win("SelectPicturePanel").activeSelf);
             w.Run("type Canvas/SelectPicturePanel/pathInput " + big);
