@@ -86,7 +86,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 RaycastHit[] rayHits = Physics.RaycastAll(ray, 10000f);
                 //取离出射点最近的点；为防止那个门和墙有镂空造成射线穿透，记录有在XNT的射线点
                 float Centerdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.position);
-                var RecordPointdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.localPosition);
+                var RecordPointdistance = Vector3.Distance(RotationToRay.transform.position, CenterToRay.transform.position);
                 Vector3 RecordPoint = Vector3.zero;
                 //头两次有被挡住的点，获取最近点
                 if (rayHits.Length > 0)
@@ -200,15 +200,15 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 tri.Add(i + 1);
             }
 
-            // Extra triangle pair joining the centre to vertex Count-2 and vertex 1, again in both
-            // windings.
+            // Extra triangle pair joining the centre to the last vertex and vertex 1, closing the
+            // fan, again in both windings.
             tri.Add(0);
-            tri.Add(RecordVertices.Count - 2);
+            tri.Add(RecordVertices.Count - 1);
             tri.Add(1);
 
             tri.Add(0);
             tri.Add(1);
-            tri.Add(RecordVertices.Count - 2);
+            tri.Add(RecordVertices.Count - 1);
 
             int[] triangles = tri.ToArray();
 

@@ -655,9 +655,9 @@ public class PCController : MonoBehaviour
         };
 
         //地面纹理替换列表
-        if (ShareMethods.currentProgramData != null && ShareMethods.currentProgramData.roomProSubTexs != null)
+        if (returnProgramData.roomProSubTexs != null)
         {
-            foreach (var item in ShareMethods.currentProgramData.roomProSubTexs)
+            foreach (var item in returnProgramData.roomProSubTexs)
             {
                 if (item == null || item.DeleteStatus == 1)
                 {
@@ -1454,7 +1454,7 @@ public class PCController : MonoBehaviour
         if (mypersonalGetClientMenuMateDataCallback != null)
         {
             GetClientMeunMateResponseData dto = JsonMapper.ToObject<GetClientMeunMateResponseData>(str);
-            mypersonalGetClientMenuMateDataCallback(true, dto);
+            mypersonalGetClientMenuMateDataCallback(false, dto);
         }
     }
 
@@ -1482,7 +1482,7 @@ public class PCController : MonoBehaviour
         if (myGetFilterDataCallback != null)
         {
             GetFilterDataResponseData dto = JsonMapper.ToObject<GetFilterDataResponseData>(str);
-            myGetFilterDataCallback(true, dto);
+            myGetFilterDataCallback(false, dto);
         }
     }
 
@@ -3260,6 +3260,7 @@ public class PCController : MonoBehaviour
                 item.GUID = ar.GUID;
                 item.StyleID = ar.StyleID;
                 item.Products = new List<int>();
+                saveHouseSolutionRequestData.AIRooms.Add(item);
             }
         }
 
@@ -4307,8 +4308,8 @@ public class PCController : MonoBehaviour
     }
 
     /// <summary>
-    /// This is a native Windows call. GetMemoryStatus depends on it whenever the machine is not
-    /// flagged as slow.
+    /// This is a native Windows call. GetMemoryStatus depends on it, so FixedUpdate polls only
+    /// where it exists (not on macOS) and when the machine is not flagged as slow.
     /// </summary>
     [DllImport("kernel32")]
     public static extern void GlobalMemoryStatus(ref MEMORY_INFO meminfo);
@@ -4379,7 +4380,7 @@ public class PCController : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        if (!isSlowComputer)
+        if (!isSlowComputer && Application.platform != RuntimePlatform.OSXPlayer && Application.platform != RuntimePlatform.OSXEditor)
         {
             _elpise += Time.deltaTime;
             // The accumulator is reset to 0 rather than reduced by 10. Time beyond 10 s is

@@ -285,7 +285,7 @@ public class PCExampleClass : MonoBehaviour
         }
         using (FileStream fout = File.OpenWrite(cmdPath))
         {
-            using (StreamWriter sw = new StreamWriter(fout, System.Text.Encoding.GetEncoding("UTF-8")))
+            using (StreamWriter sw = new StreamWriter(fout, new System.Text.UTF8Encoding(false)))
             {
                 foreach (string line in strs)
                     sw.WriteLine(line);

@@ -31,10 +31,9 @@ public class SelectCutomerPanel : UIBase
 
 	void PreviousPage(GameObject go)
 	{
-		// The post-decrement compares the old value, so from page 1 this yields 0, not 1; the
-		// clamp only applies once pageIndex is already below 1.
-		pageIndex = pageIndex-- >= 1 ? pageIndex : 1;
-		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, pageIndex);
+		// The post-decrement compares the old value, so from page 1 this stays 1.
+		pageIndex = pageIndex-- > 1 ? pageIndex : 1;
+		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, pageIndex);
 	}
 
 	void NextPage(GameObject go)
@@ -42,13 +41,13 @@ public class SelectCutomerPanel : UIBase
 		// The post-increment compares the old value, so from the last page this sets pageCount;
 		// otherwise pageIndex is already one higher.
 		pageIndex = pageIndex++ >= pageCount ? pageCount : pageIndex;
-		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, pageIndex);
+		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, pageIndex);
 	}
 
 	public void RefeshPage()
 	{
 		pageIndex = 1;
-		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, pageIndex);
+		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, pageIndex);
 	}
 
     public override void Init()
@@ -60,8 +59,8 @@ public class SelectCutomerPanel : UIBase
 		EventTriggerListener.Get(previousPage).onClick = PreviousPage;
 
         searchInput.onValueChanged.AddListener((n) => {
-			// Typing a search always restarts at page 1, but pageIndex is left unchanged, so
-			// paging after a search uses the old index and an empty search string.
+			// Typing a search restarts at page 1; paging and the page field keep the search string.
+			pageIndex = 1;
 			PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), n, SearchCallBack, 6, 1);
         });
         addBtn.onClick.AddListener(() => {
@@ -78,17 +77,17 @@ public class SelectCutomerPanel : UIBase
 			if(index <= 0)
 			{
 				pageIndex = 1;
-				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, 1);
+				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, 1);
 			}
 			else if(index <= pageCount)
 			{
 				pageIndex = index;
-				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, pageIndex);
+				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, pageIndex);
 			}
 			else if(index > pageCount)
 			{
 				pageIndex = pageCount;
-				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, pageIndex);
+				PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, pageIndex);
 			}
 		});
 		// The pool size must stay at least the page size of 6, because Refresh indexes the pool by
@@ -101,7 +100,7 @@ public class SelectCutomerPanel : UIBase
 		previousPage.SetActive(false);
 		nextPage.SetActive(false);
 		pageIndex = 1;
-		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), string.Empty, SearchCallBack, 6, 1);
+		PCController.pcController.personalGetCustomerClients(ZFTools.GetCustomerID(), searchInput.text, SearchCallBack, 6, 1);
 	}
 
 	void SearchCallBack(bool state, GetCustomerClientsData data)
@@ -127,9 +126,8 @@ public class SelectCutomerPanel : UIBase
 
 	void Refresh()
 	{
-		// An empty or null result leaves the previous rows visible, because only non-empty pages
-		// hide rows.
-		if (Items != null && Items.Count > 0)
+		// An empty result hides every row; a null result leaves the previous rows visible.
+		if (Items != null)
 		{
 			// This assumes the server returns no more than six items; a seventh would index past
 			// the pool.

@@ -224,10 +224,24 @@ public class AccountTests
             Assert.True(w.Until(() => panel.inputIndex.text == "1"));
             Assert.Equal(6, Rows(panel).Length);
 
+            // A search typed on a later page starts at page 1, and paging keeps it.
+            w.Run("click Canvas/SelectCutomerPanel/nextPage");
+            Assert.True(w.Until(() => panel.inputIndex.text == "2"));
+            w.Run("type Canvas/SelectCutomerPanel/searchInput Client 200");
+            Assert.True(w.Until(() => panel.PageCountText.text == "/2页"));
+            Assert.Equal("1", panel.inputIndex.text);
+            w.Run("click Canvas/SelectCutomerPanel/nextPage");
+            Assert.True(w.Until(() => panel.inputIndex.text == "2"));
+            Assert.Equal(Names(w, "Client 200").Skip(6), Rows(panel).Select(RowName));
+
             string key = Names(w)[0].Substring(0, Names(w)[0].Length - 1);
             w.Run("type Canvas/SelectCutomerPanel/searchInput " + key);
             Assert.True(w.Until(() => Rows(panel).Length == Names(w, key).Length));
             Assert.Equal(Names(w, key), Rows(panel).Select(RowName));
+            // Previous, still shown from page 2, keeps page 1.
+            w.Run("click Canvas/SelectCutomerPanel/previousPage");
+            PlayerHost.RunUntil(() => false, 0.3f);
+            Assert.Equal("1", panel.inputIndex.text);
 
             // Text that is not a number requests nothing, and the program goes on.
             w.Run("type Canvas/SelectCutomerPanel/inputIndex two");
@@ -235,6 +249,10 @@ public class AccountTests
             Assert.Equal("two", panel.inputIndex.text);
             Assert.Equal(Names(w, key), Rows(panel).Select(RowName));
             Assert.False(PlayerHost.QuitRequested);
+
+            // A search that finds nobody shows no rows.
+            w.Run("type Canvas/SelectCutomerPanel/searchInput nobody");
+            Assert.True(w.Until(() => Rows(panel).Length == 0));
         }
     }
 }

@@ -191,7 +191,7 @@ public class CatalogueTests
             Assert.True(w.Until(() => details != null));
             Assert.StartsWith("GetProductDetails :", details.ErrorMessage);
             var filter = w.Ask<GetFilterDataResponseData>(cb => pc.getFilterData(2, (o, d) => cb(o, d)));
-            Assert.True(w.LastOk);
+            Assert.False(w.LastOk);
             Assert.False(filter.IsOperationSuccess);
 
             pc.GetClientMenuData();

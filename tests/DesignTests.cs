@@ -13,7 +13,7 @@ using Xunit;
 public class DesignTests
 {
     // Logs in, selects a new client (not yet on the service) and opens a new design in scene 1 with one local
-    // photo "a1" (a1.png, thumbnail a1_s.png), a room and products 101 and 103, as the engine holds them.
+    // photo "a1" (a1.png, thumbnail a1_s.png), a room, products 101 and 103 and an AI room, as the engine holds them.
     static ClientsResponseData NewDesign(World w)
     {
         w.Login();
@@ -31,6 +31,7 @@ public class DesignTests
         plan.RoomList.Add(new RoomDto { gUID = "r1", Products = new List<int> { 101 }, FloorTex = new TexData { ProductID = "103" } });
         plan.RoomProductDtoList.Add(new RoomProductDto { productID = "101" });
         plan.houseLayoutProIDs.Add("103");
+        plan.houseAIRoomData = new HouseAIRoomData { AIRoomS = new List<AIRoomData> { new AIRoomData { GUID = "ai1", StyleID = 3 } } };
         return client;
     }
 
@@ -88,6 +89,7 @@ public class DesignTests
             Assert.Equal("a1_s.png", Content(w, photo.SmallImageUrl));
             Assert.Equal(photo.downLoadUrl, (string)saved.Images.Single()["ImageURL"]);
             Assert.Equal("a1_s", (string)saved.Request["Images"][0]["SmallImageFileKey"]);
+            Assert.Equal(new[] { "ai1 3" }, saved.Request["AIRooms"].Select(r => r["GUID"] + " " + r["StyleID"]));
             // The open design keeps the typed name: the autosave saves it under that name and the cache holds it.
             AutoSaveNow(w);
             Assert.Equal("客厅方案", w.Service.Solutions.Single().Name);
@@ -215,6 +217,8 @@ public class DesignTests
         using (var w = new World())
         {
             NewDesign(w);
+            // A texture replacement's product is fetched from the opened design, not from the one open before.
+            ShareMethods.currentProgramData.roomProSubTexs.Add(new RoomProductSubTexture { productID = "105" });
             AutoSaveNow(w);
             string gUID = ShareMethods.currentProgramData.gUID;
             Assert.True(File.Exists(w.PC.pcTemporaryPath));
@@ -225,7 +229,7 @@ public class DesignTests
             Assert.Equal(gUID, ShareMethods.currentProgramData.gUID);
             // A design opened with its data skips the draw-way chooser.
             Assert.False(PlayerHost.Find("Canvas/DrawWayPanel").activeSelf);
-            Assert.Equal(new List<string> { "101", "103" }, PCDatabase.pcDatabase.getProModelIDByProIDs(new List<string> { "101", "103" }));
+            Assert.Equal(new List<string> { "101", "103", "105" }, PCDatabase.pcDatabase.getProModelIDByProIDs(new List<string> { "101", "103", "105" }));
 
             // With every product stored nothing is requested, so the cache opens with the service gone.
             w.Service.Stop();
