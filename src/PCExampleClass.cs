@@ -111,12 +111,12 @@ public class PCExampleClass : MonoBehaviour
         string logFilePath = getErrorLogPath();
         // Dropping the last '/' segment leaves the folder. Replace removes every occurrence of the
         // file name, which is fine while the name appears only at the end of the path.
-        string[] array = logFilePath.Split('/');
-        string endStr = array[array.Length - 1];
-        string crashFilePath = logFilePath.Replace(endStr, string.Empty);
-        if (!Directory.Exists(crashFilePath))
+        string[] pathParts = logFilePath.Split('/');
+        string logFileName = pathParts[pathParts.Length - 1];
+        string crashFolderPath = logFilePath.Replace(logFileName, string.Empty);
+        if (!Directory.Exists(crashFolderPath))
         {
-            Directory.CreateDirectory(crashFilePath);
+            Directory.CreateDirectory(crashFolderPath);
         }
         StreamWriter stream;
         FileInfo fileInfo = new FileInfo(logFilePath);
@@ -222,16 +222,12 @@ public class PCExampleClass : MonoBehaviour
     /// </summary>
     private string getZipPath()
     {
-        string path = null;
-        path = Application.persistentDataPath + "/APP/Person/" + zipName;
-        return path;
+        return Application.persistentDataPath + "/APP/Person/" + zipName;
     }
 
     private string getErrorLogPath()
     {
-        string logFilePath = null;
-        logFilePath = Application.persistentDataPath + "/APP/Person/" + crashTxtName;
-        return logFilePath;
+        return Application.persistentDataPath + "/APP/Person/" + crashTxtName;
     }
 
     private void deleteBat()
@@ -249,7 +245,7 @@ public class PCExampleClass : MonoBehaviour
     /// </summary>
     private void ReStart()
     {
-        string[] strs = new string[]
+        string[] batLines = new string[]
     {
             "@echo off",
             "echo wscript.sleep 500 > sleep.vbs",
@@ -259,19 +255,18 @@ public class PCExampleClass : MonoBehaviour
             "exit"
     };
         string resPath = Application.dataPath + "/../";
-        List<String> sss = new List<string>();
-        sss = new List<string>(System.IO.Directory.GetFiles(Application.dataPath + "/../", "*.exe", SearchOption.TopDirectoryOnly));
-        foreach (var item in sss)
+        List<String> exeFiles = new List<string>(System.IO.Directory.GetFiles(Application.dataPath + "/../", "*.exe", SearchOption.TopDirectoryOnly));
+        foreach (var item in exeFiles)
         {
-            string path1 = Application.dataPath;
+            string exeFolder = Application.dataPath;
             // Application.dataPath is the data folder, so cutting its last segment gives the exe's
             // folder with a trailing '/'.
-            path1 = path1.Remove(path1.LastIndexOf("/")) + "/";
+            exeFolder = exeFolder.Remove(exeFolder.LastIndexOf("/")) + "/";
 
             string fileName = System.IO.Path.GetFileName(item);
             // String.Format replaces the placeholders on the first pass, so with several exe files
             // only the first one is used.
-            strs[3] = string.Format(strs[3], path1, fileName);
+            batLines[3] = string.Format(batLines[3], exeFolder, fileName);
 
             Application.OpenURL(resPath);
         }
@@ -287,7 +282,7 @@ public class PCExampleClass : MonoBehaviour
         {
             using (StreamWriter sw = new StreamWriter(fout, new System.Text.UTF8Encoding(false)))
             {
-                foreach (string line in strs)
+                foreach (string line in batLines)
                     sw.WriteLine(line);
                 sw.Close();
             }
