@@ -24,7 +24,7 @@ public class UnityToPC : MonoBehaviour
     private static Action<bool> callBack;  //储存处理方法
     private static Action<bool> callBack2; // 样板间那种
     private static Action<Texture2D, string, bool> callBack3;  // 接收临摹图的插件
-    public bool m_SpriteState { get; private set; }
+    public bool DragProAddedLocal { get; private set; }
     [HideInInspector]
     public static UnityToPC unityToPC = null;
 
@@ -616,8 +616,7 @@ public class UnityToPC : MonoBehaviour
     /// </summary>
     public void _UserReturnRoomStyleAndTypeID(string str)
     {
-        OntapRoomJson ontRoomDto = JsonMapper.ToObject<OntapRoomJson>(str);
-        this.OntapRoomJson = ontRoomDto;
+        this.OntapRoomJson = JsonMapper.ToObject<OntapRoomJson>(str);
     }
     #region IOS暂时不能用
     //returnUnuserdProducts
@@ -628,8 +627,7 @@ public class UnityToPC : MonoBehaviour
     /// <param name="str"></param>
     public void _UserReturnUnuserdProducts(string str)
     {
-        returnUnuserdProducts tempsss = JsonMapper.ToObject<returnUnuserdProducts>(str);
-        ReturnData = tempsss;
+        ReturnData = JsonMapper.ToObject<returnUnuserdProducts>(str);
         // ReturnData is stored before the panel is shown, so it is already set when the panel
         // opens.
         UIBaseManger.GetWindow<LeftMenuManger>().OpenSinglePanel<AIRoomPanel>().ShowUsedPanel();
@@ -821,7 +819,7 @@ public class UnityToPC : MonoBehaviour
     {
         // bool.Parse accepts only "True" or "False", in any case; anything else throws. The state
         // is stored before DragEndHide runs.
-        m_SpriteState = bool.Parse(str);
+        DragProAddedLocal = bool.Parse(str);
         DragImage.Instance.DragEndHide(bool.Parse(str));
     }
 

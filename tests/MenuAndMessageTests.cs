@@ -274,7 +274,7 @@ public class MenuAndMessageTests
             Assert.True(Win("TopOpratePanel").activeSelf && Win("LeftMenuManger").activeSelf && !Win("ClickBoDaXianPointPanel").activeSelf);
 
             w.Run("send UnityToPC _UserDragProDontAddLocal True");
-            Assert.True(UnityToPC.unityToPC.m_SpriteState && DragImage.Instance.AddedLocal);
+            Assert.True(UnityToPC.unityToPC.DragProAddedLocal && DragImage.Instance.AddedLocal);
             w.Run("send UnityToPC __UserCurrentGroupData {\"groups\":[1]}");
             Assert.Equal("{\"groups\":[1]}", UnityToPC.unityToPC.GroupsData);
             w.Run("send UnityToPC __BackToIosView");
