@@ -54,13 +54,13 @@ public class RenderImageLightPanel : UIBase
         {
             spotBtn.GetComponent<Text>().color = Color.green;
             areaBtn.GetComponent<Text>().color = Color.black;
-            RefreshSpot(RoomStyleAndType.Instance.SpotLightList);
+            RefreshLights(RoomStyleAndType.Instance.SpotLightList);
         });
         areaBtn.onClick.AddListener(() =>
         {
             spotBtn.GetComponent<Text>().color = Color.black;
             areaBtn.GetComponent<Text>().color = Color.green;
-            RefreshSpot(RoomStyleAndType.Instance.MianGuagnList);
+            RefreshLights(RoomStyleAndType.Instance.MianGuagnList);
         });
     }
     public override void Open(string str)
@@ -68,13 +68,13 @@ public class RenderImageLightPanel : UIBase
         base.Open(str);
         spotBtn.GetComponent<Text>().color = Color.green;
         areaBtn.GetComponent<Text>().color = Color.black;
-        RefreshSpot(RoomStyleAndType.Instance.SpotLightList);
+        RefreshLights(RoomStyleAndType.Instance.SpotLightList);
     }
     /// <summary>
     /// Shows the given lights in pool order; the spot and area lists share the same pointNode pool
     /// and pointParent.
     /// </summary>
-    void RefreshSpot(List<LightTypeData> typeList)
+    void RefreshLights(List<LightTypeData> typeList)
     {
         int index = 0;
         // The pool is sized to the full list, so skipped entries leave spare hidden items at the
@@ -111,7 +111,7 @@ public class RenderImageLightPanel : UIBase
     //根据要创建的类型生成对于数量的物体
     bool CreatePoint(int count)
     {
-        // Without a prefab nothing is built and RefreshSpot shows nothing.
+        // Without a prefab nothing is built and RefreshLights shows nothing.
         if (lightPrefab == null)
         {
             return false;

@@ -256,7 +256,7 @@ public class RenderImageTypePanel : UIBase
   {
     var result = UnityToPC.unityToPC.RenderResultJson;
     CloudRenderResult data = JsonConvert.DeserializeObject<CloudRenderResult>(result);
-    var d = new SubmitRenderRequestData()
+    return new SubmitRenderRequestData()
     {
       CustomerID = ZFTools.GetCustomerID(),
       ExportImageType = curRenderType,
@@ -264,7 +264,6 @@ public class RenderImageTypePanel : UIBase
       RoomGUID = ShareMethods.currentClickRoomGUID,
       SolutionGUID = ShareMethods.currentProgramData.gUID
     };
-    return d;
   }
 
   /// <summary>

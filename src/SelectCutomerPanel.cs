@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using System;
 using JsonProductData;
 
@@ -245,7 +243,7 @@ public class SelectCutomerPanel : UIBase
 		// Starts collapsed and 200 units up, then drops and expands over 0.3 seconds.
 		transform.localScale = new Vector3(1.0f, 0.0f, 1.0f);
 		transform.localPosition = new Vector3(00, 200f, 00);
-		transform.DOLocalMoveY(0.0f, 0.3f).SetEase<TweenerCore<Vector3, Vector3, VectorOptions>>(Ease.OutQuad);
+		transform.DOLocalMoveY(0.0f, 0.3f).SetEase(Ease.OutQuad);
 		transform.DOScaleY(1.0f, 0.3f);
 		Initialize();
 	}
@@ -260,7 +258,7 @@ public class SelectCutomerPanel : UIBase
 		Initialize();
 		transform.localScale = new Vector3(1.0f, 0.0f, 1.0f);
 		transform.localPosition = new Vector3(00, 200f, 00);
-		transform.DOLocalMoveY(0.0f, 0.3f).SetEase<TweenerCore<Vector3, Vector3, VectorOptions>>(Ease.OutQuad);
+		transform.DOLocalMoveY(0.0f, 0.3f).SetEase(Ease.OutQuad);
 		transform.DOScaleY(1.0f, 0.3f);
 		CallBackHandle = callback;
 	}
@@ -274,7 +272,7 @@ public class SelectCutomerPanel : UIBase
         {
             // base.Close runs only after the tween finishes, and the transform is reset first so
             // the next Open starts from a known state.
-            transform.DOLocalMoveY(200f, 0.3f).SetEase<TweenerCore<Vector3, Vector3, VectorOptions>>(Ease.OutQuad);
+            transform.DOLocalMoveY(200f, 0.3f).SetEase(Ease.OutQuad);
             var tw = transform.DOScaleY(0.0f, 0.3f);
             tw.OnComplete(() =>
             {

@@ -61,7 +61,7 @@ public class StartRenderPanel : UIBase
         }
     }
     /// <summary> 设置是否可以继续点击渲染，防止 初始化 网络响应时间内 没有设置‘渲染状态’而导致错误 </summary>
-    private bool SetRenderBtnDisableState {
+    private bool RenderBtnInteractable {
         set {
             if (renderBtn != null) {
                 renderBtn.interactable = value;
@@ -94,7 +94,7 @@ public class StartRenderPanel : UIBase
             IsRenderSave = true;
             // Only interactable is cleared here, unlike RenderState, so the label colour stays
             // unchanged while the request is pending.
-            SetRenderBtnDisableState = false;
+            RenderBtnInteractable = false;
             // This must run before RetrunRequestData, which reads the RenderResultJson it fills.
             CUserInterface.userInterface.fnGetCloudRenderJSON(); // -- 这个方法修改RenderResultJson的值
             var requestData = RetrunRequestData();
@@ -111,7 +111,7 @@ public class StartRenderPanel : UIBase
 
     public override void Open(string str)
     {
-        SetRenderBtnDisableState = true;
+        RenderBtnInteractable = true;
         renderBtn.image.color = ShareMethods.shareMethods.BrandGreen;
         base.Open(str);
 
@@ -176,16 +176,16 @@ public class StartRenderPanel : UIBase
         }
         else {
             ShareMethods.shareMethods.AddDiagnosisLogStrMessage("获取渲染状态错误 : " + data.ErrorMessage, false);
-            SetRenderBtnDisableState = true;
+            RenderBtnInteractable = true;
             renderBtn.image.color = ShareMethods.shareMethods.BrandGreen;
         }
     }
 
     /// <summary> 渲染提示 </summary>
-    private void renderAlert(string alertMessage,bool flag = false)
+    private void renderAlert(string alertMessage,bool success = false)
     {
         // Only failures delete the pending image; success keeps it. Both paths stop polling.
-        if (flag == false)
+        if (success == false)
         {
             CUserInterface.userInterface.fnDeleteSolutionTexture(tempGUID);
             if (!string.IsNullOrEmpty(tempGUID))
@@ -253,16 +253,14 @@ public class StartRenderPanel : UIBase
     /// <summary> 生成渲染请求数据 </summary>
     SubmitRenderRequestData RetrunRequestData()
     {
-        string curRenderResultJson = UnityToPC.unityToPC.RenderResultJson;
-        var requestData = new SubmitRenderRequestData
+        return new SubmitRenderRequestData
         {
             CustomerID = ZFTools.GetCustomerID(),
             ExportImageType = imageType,
-            InputJson = curRenderResultJson,
+            InputJson = UnityToPC.unityToPC.RenderResultJson,
             RoomGUID = ShareMethods.currentClickRoomGUID,
             SolutionGUID = ShareMethods.currentProgramData.gUID
         };
-        return requestData;
     }
 
     /// <summary>
