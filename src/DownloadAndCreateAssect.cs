@@ -38,9 +38,9 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 // These are temporary convex colliders, so the RaycastAll below can hit the door
                 // or window parts. They are removed again once sampling ends. Furniture_XNT is
                 // skipped because it keeps its own collider.
-                MeshCollider t_m = Parent.GetChild(i).gameObject.AddComponent<MeshCollider>();
-                t_m.inflateMesh = true;
-                t_m.convex = true;
+                MeshCollider tempCollider = Parent.GetChild(i).gameObject.AddComponent<MeshCollider>();
+                tempCollider.inflateMesh = true;
+                tempCollider.convex = true;
             }
             // Waiting one frame lets physics register the colliders just added before any ray is
             // cast against them.
@@ -56,14 +56,14 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
             GameObject RotationToRay = new GameObject("RotationToRay");
             RotationToRay.transform.position = SetFurnture.transform.position;
             RotationToRay.transform.parent = Parent;
-            // fixNum is the larger of the box's x and z sizes. It only sets a first offset, which
+            // largerSide is the larger of the box's x and z sizes. It only sets a first offset, which
             // the sampling loop overwrites straight away.
-            float fixNum = BoundsSize.z;
-            if (BoundsSize.x > fixNum)
+            float largerSide = BoundsSize.z;
+            if (BoundsSize.x > largerSide)
             {
-                fixNum = BoundsSize.x;
+                largerSide = BoundsSize.x;
             }
-            RotationToRay.transform.localPosition = new Vector3(RotationToRay.transform.localPosition.x, RotationToRay.transform.localPosition.y + fixNum, RotationToRay.transform.localPosition.z);
+            RotationToRay.transform.localPosition = new Vector3(RotationToRay.transform.localPosition.x, RotationToRay.transform.localPosition.y + largerSide, RotationToRay.transform.localPosition.z);
           
             // Vertex 0 is always the centre point. Every triangle built below fans out from it.
             List<Vector3> RecordVertices = new List<Vector3>();
@@ -94,8 +94,6 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                     // First pass: keep the nearest hit on this product's own parts, leaving out
                     // Furniture_XNT. Hits on other objects are ignored.
                     bool RecordPointBool = true;
-                    RaycastHit tempHitInfo;
-                    string RecordPointName = null;
                     foreach (var item in rayHits)
                     {
                         //如果射线碰撞到的物体，不是本窗户的，不记录
@@ -113,9 +111,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                         {
                             RecordPointdistance = Vector2.Distance(RotationToRay.transform.position, item.point);
                             RecordPoint = item.point;
-                            tempHitInfo = item;
                             RecordPointBool = false;
-                            RecordPointName = tempHitInfo.transform.name;
                         }
                         else
                         {
@@ -123,8 +119,6 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                             {
                                 RecordPointdistance = Vector2.Distance(RotationToRay.transform.position, item.point);
                                 RecordPoint = item.point;
-                                tempHitInfo = item;
-                                RecordPointName = tempHitInfo.transform.name;
                             }
                         }
                     }
@@ -146,9 +140,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                             {
                                 RecordPointdistance = Vector2.Distance(RotationToRay.transform.position, item.point);
                                 RecordPoint = item.point;
-                                tempHitInfo = item;
                                 RecordPointBool = false;
-                                RecordPointName = tempHitInfo.transform.name;
                             }
                             else
                             {
@@ -156,8 +148,6 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                                 {
                                     RecordPointdistance = Vector2.Distance(RotationToRay.transform.position, item.point);
                                     RecordPoint = item.point;
-                                    tempHitInfo = item;
-                                    RecordPointName = tempHitInfo.transform.name;
                                 }
                             }
                         }
@@ -427,20 +417,20 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
         if (gobj != null && walla != null && wallb != null)
         {
             //遮罩测试值
-            int t_s = walla.GetComponent<Renderer>().material.GetInt("_Stencil");
-            int t_rq = walla.GetComponent<Renderer>().material.renderQueue;
+            int wallStencil = walla.GetComponent<Renderer>().material.GetInt("_Stencil");
+            int wallRenderQueue = walla.GetComponent<Renderer>().material.renderQueue;
             // The same stencil-1 rule as the mask build applies: a wall without its own stencil
             // claims the next Stencil and RenderQueen values, and the counters move on by 1 and 2.
-            if (t_s == 1)//通过此找到原始的材质目录
+            if (wallStencil == 1)//通过此找到原始的材质目录
             {
                 walla.GetComponent<Renderer>().material.SetInt("_Stencil", Stencil);
                 wallb.GetComponent<Renderer>().material.SetInt("_Stencil", Stencil);
 
-                t_s = Stencil;
+                wallStencil = Stencil;
                 Stencil++;
                 walla.GetComponent<Renderer>().material.renderQueue = RenderQueen;
                 wallb.GetComponent<Renderer>().material.renderQueue = RenderQueen;
-                t_rq = RenderQueen;
+                wallRenderQueue = RenderQueen;
                 RenderQueen = RenderQueen + 2;
             }
             // An existing mask is re-pointed to this wall's stencil at queue - 1, so a moved
@@ -453,8 +443,8 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 {
                     foreach (var item1 in item.materials.ToList())
                     {
-                        item1.SetInt("_Stencil", t_s);
-                        item1.renderQueue = t_rq -1;
+                        item1.SetInt("_Stencil", wallStencil);
+                        item1.renderQueue = wallRenderQueue -1;
                     }
 
                 }
@@ -466,7 +456,7 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 {
                     foreach (var item in Parent.GetChild(i).GetComponent<Renderer>().materials)
                     {
-                        item.renderQueue = t_rq;
+                        item.renderQueue = wallRenderQueue;
                     }
                 }
             }            
@@ -490,34 +480,31 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
             ShareMethods.shareMethods.AddDiagnosisLogStrMessage("downloadAssetEnd 1", false);
             CSencesController.Instance.fnNewAlertCommonToast3DToIOS("产品下载失败", 0);
 
-            // Lookups use a copy of waitingLoadDic, while removal acts on the real dictionary.
-            Dictionary<string, string> temp = new Dictionary<string, string>(waitingLoadDic);
-            string guid = waitingGUID;
             // The waiting entry is removed, under the GUID or under GUID + "_3D", only when it
             // still maps to this product's ID. An entry that another download has since reused is
             // kept.
-            if (temp.ContainsKey(guid) && proDto != null && temp[guid] == proDto.ID)
+            if (waitingLoadDic.ContainsKey(waitingGUID) && proDto != null && waitingLoadDic[waitingGUID] == proDto.ID)
             {
-                waitingLoadDic.Remove(guid);
+                waitingLoadDic.Remove(waitingGUID);
             }
-            else if (temp.ContainsKey(guid + "_3D") && proDto != null && temp[guid + "_3D"] == proDto.ID)
+            else if (waitingLoadDic.ContainsKey(waitingGUID + "_3D") && proDto != null && waitingLoadDic[waitingGUID + "_3D"] == proDto.ID)
             {
-                waitingLoadDic.Remove(guid + "_3D");
+                waitingLoadDic.Remove(waitingGUID + "_3D");
             }
 
             // All three loading-box tables are cleared for this GUID, whichever one holds it.
-            if (_2DLoadingBoxDic.ContainsKey(guid))//同时删除加载框
+            if (_2DLoadingBoxDic.ContainsKey(waitingGUID))//同时删除加载框
             {
-                _2DLoadingBoxDic.Destroy(guid);
+                _2DLoadingBoxDic.Destroy(waitingGUID);
             }
-            if (_3DLoadingBoxDic.ContainsKey(guid))//同时删除加载框
+            if (_3DLoadingBoxDic.ContainsKey(waitingGUID))//同时删除加载框
             {
-                _3DLoadingBoxDic.Destroy(guid);
+                _3DLoadingBoxDic.Destroy(waitingGUID);
             }
 
-            if (loadingBoxs.ContainsKey(guid))//同时删除加载框
+            if (loadingBoxs.ContainsKey(waitingGUID))//同时删除加载框
             {
-                loadingBoxs.Destroy(guid);
+                loadingBoxs.Destroy(waitingGUID);
             }
 
             // Pending door, window or hole data is dropped by product sort, so a failed download
@@ -527,24 +514,24 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
                 switch (proDto.proSort)
                 {                  
                     case ProduceSortList.defaultMenID:
-                        if (_doorDtoDic.ContainsKey(guid))
+                        if (_doorDtoDic.ContainsKey(waitingGUID))
                         {
-                            _doorDtoDic.Remove(guid);
+                            _doorDtoDic.Remove(waitingGUID);
                         }
                         break;
                    
                     case ProduceSortList.defaultChuangID:
                     case ProduceSortList.defaultLuoDiChuangID:
                     case ProduceSortList.defultYangTai:
-                        if (_winDtoDic.ContainsKey(guid))
+                        if (_winDtoDic.ContainsKey(waitingGUID))
                         {
-                            _winDtoDic.Remove(guid);
+                            _winDtoDic.Remove(waitingGUID);
                         }
                         break;
                     case ProduceSortList.defaultWallHole:
-                        if (_holeDtoDic.ContainsKey(guid))
+                        if (_holeDtoDic.ContainsKey(waitingGUID))
                         {
-                            _holeDtoDic.Remove(guid);
+                            _holeDtoDic.Remove(waitingGUID);
                         }
                         break;                   
                 }
