@@ -428,12 +428,12 @@ public class PCController : MonoBehaviour
             // This flag also turns off the periodic memory polling in FixedUpdate, so slow
             // machines keep the limit set here for the whole session.
             isSlowComputer = true;
-            string[] tempArr = QualitySettings.names;
+            string[] qualityNames = QualitySettings.names;
             // The level is found by name, not by index, because the index of "Fastest" depends on
             // the project's quality list. If no level has that name, the current level is kept.
-            for (int i = 0; i < tempArr.Length; i++)
+            for (int i = 0; i < qualityNames.Length; i++)
             {
-                if (tempArr[i] == "Fastest")
+                if (qualityNames[i] == "Fastest")
                 {
                     QualitySettings.SetQualityLevel(i);
                     break;
@@ -475,7 +475,7 @@ public class PCController : MonoBehaviour
             LoadingPanel.loadingPanel.openLoading(loadingstr);
         }
         // The load is only started; nothing waits for it, and the coroutine ends after one frame.
-        AsyncOperation async = SceneManager.LoadSceneAsync(level);
+        SceneManager.LoadSceneAsync(level);
         yield return null;
     }
 
@@ -542,12 +542,12 @@ public class PCController : MonoBehaviour
             yield return textResource;
             if (string.IsNullOrEmpty(textResource.error) && textResource.isDone && !string.IsNullOrEmpty(textResource.text))
             {
-                string mediaStr = textResource.text;
-                if (!string.IsNullOrEmpty(mediaStr))
+                string solutionJson = textResource.text;
+                if (!string.IsNullOrEmpty(solutionJson))
                 {
                     try
                     {
-                        HouseLayoutSolutionDto returnProgramData = JsonConvert.DeserializeObject<HouseLayoutSolutionDto>(mediaStr);
+                        HouseLayoutSolutionDto returnProgramData = JsonConvert.DeserializeObject<HouseLayoutSolutionDto>(solutionJson);
                         if (returnProgramData != null)
                         {
                             pcController.addLogMessage("OpenTemporary dto =" + returnProgramData.gUID);
@@ -858,13 +858,13 @@ public class PCController : MonoBehaviour
         yield return www.Send();
         if (string.IsNullOrEmpty(www.error) && www.isDone)
         {
-            string mediaStr = www.downloadHandler.text;
+            string solutionJson = www.downloadHandler.text;
             // The downloaded JSON may hold "NaN.0" and "-Infinity.0" tokens, which are not valid
             // JSON numbers. They are replaced with 0 before deserializing so Json.NET does not
             // throw on them.
-            mediaStr = mediaStr.Replace("NaN.0", "0");
-            mediaStr = mediaStr.Replace("-Infinity.0", "0");
-            HouseLayoutSolutionDto returnProgramData = JsonConvert.DeserializeObject<HouseLayoutSolutionDto>(mediaStr);
+            solutionJson = solutionJson.Replace("NaN.0", "0");
+            solutionJson = solutionJson.Replace("-Infinity.0", "0");
+            HouseLayoutSolutionDto returnProgramData = JsonConvert.DeserializeObject<HouseLayoutSolutionDto>(solutionJson);
             // The display name comes from the detail response, not from the JSON file, so a rename
             // on the server is shown even when the stored file still has the old name.
             returnProgramData.name = reponseData.Name;
@@ -935,12 +935,10 @@ public class PCController : MonoBehaviour
                 }
             }
 
-            var proIDsNotHas = proIDs;
-
 
             // The full list is sent even if the products are already in the local database. With
             // an empty list the scene loads at once and no service call is made.
-            if (proIDsNotHas.Count == 0)
+            if (proIDs.Count == 0)
             {
                 if (LoadingPanel.loadingPanel != null)
                 {
@@ -953,7 +951,7 @@ public class PCController : MonoBehaviour
                 // Passing string.Empty as the tag means a failed database insert is reported to
                 // the user and blocks entering the scene. The "temporaryPath" tag used by
                 // OpenTemporary does not block.
-                UnityToService.unityToService.GetProductDetailsService(proIDsNotHas, ZFTools.GetCustomerID(),
+                UnityToService.unityToService.GetProductDetailsService(proIDs, ZFTools.GetCustomerID(),
                     GetProductDetailsSuccessCallback, GetProductDetailsFailCallback, string.Empty);
             }
 
@@ -2778,7 +2776,7 @@ public class PCController : MonoBehaviour
             UIManger.Instance.OpenPanel<ViewSolutionsDetailsPanel>().CloseWithActive();
             // The detail request uses the GUID of the result held by SaveWithSolutionPanel. That
             // panel must already hold the saved solution when this callback runs.
-            pcController.personGetHouseLayoutSolutionDetails(ZFTools.GetCustomerID(), UIManger.Instance.OpenPanel<SaveWithSolutionPanel>().Result.GUID, GetCallBack);
+            pcController.personGetHouseLayoutSolutionDetails(ZFTools.GetCustomerID(), UIManger.Instance.OpenPanel<SaveWithSolutionPanel>().Result.GUID, ShowSolutionDetailsCallBack);
 
 
             if (UIManger.Instance.OpenPanel<CustomDetailsPanel>().gameObject.activeSelf)
@@ -2800,7 +2798,7 @@ public class PCController : MonoBehaviour
     /// </summary>
     /// <param name="state"></param>
     /// <param name="data"></param>
-    private void GetCallBack(bool state, GetHouseLayoutSolutionDetailReponseResultData data)
+    private void ShowSolutionDetailsCallBack(bool state, GetHouseLayoutSolutionDetailReponseResultData data)
     {
         if (data.IsOperationSuccess)
         {
@@ -2809,13 +2807,13 @@ public class PCController : MonoBehaviour
                 AlertGlobalTipPanel.Instance.ShowTipsMessgae("没有正确加载到样板间", 2f);
                 return;
             }
-            ViewSolutionsDetailsPanel viewData = UIManger.Instance.OpenPanel<ViewSolutionsDetailsPanel>();
-            viewData.Initialize(data.Result, UIManger.Instance.OpenPanel<SaveWithSolutionPanel>().Result.ID);
-            viewData.Open();
+            ViewSolutionsDetailsPanel detailsPanel = UIManger.Instance.OpenPanel<ViewSolutionsDetailsPanel>();
+            detailsPanel.Initialize(data.Result, UIManger.Instance.OpenPanel<SaveWithSolutionPanel>().Result.ID);
+            detailsPanel.Open();
             // Turning the parent off and on again runs its children's OnDisable and OnEnable
             // handlers, so they rebuild with the new data.
-            viewData.parent.gameObject.SetActive(false);
-            viewData.parent.gameObject.SetActive(true);
+            detailsPanel.parent.gameObject.SetActive(false);
+            detailsPanel.parent.gameObject.SetActive(true);
 
         }
         else
@@ -2846,14 +2844,14 @@ public class PCController : MonoBehaviour
             {
                 UIBaseManger.GetWindow<SaveWithEditPanel>().Close();
             }
-            ClientsResponseData temp = ZFTools.GetCurSelectClientDataJsonStr();
+            ClientsResponseData selectedClient = ZFTools.GetCurSelectClientDataJsonStr();
             //在情况是新建方案时，需要遍历ID
-            if (temp != null && temp.ID == 0 && data.Result.SolutionUser != null)
+            if (selectedClient != null && selectedClient.ID == 0 && data.Result.SolutionUser != null)
             {
-                if (temp.ID == 0 && temp.GUID == data.Result.SolutionUser.GUID)
+                if (selectedClient.ID == 0 && selectedClient.GUID == data.Result.SolutionUser.GUID)
                 {
-                    temp.ID = data.Result.SolutionUser.SolutionUserID;
-                    ZFTools.SetCurSelectClientDataJsonStr(temp);
+                    selectedClient.ID = data.Result.SolutionUser.SolutionUserID;
+                    ZFTools.SetCurSelectClientDataJsonStr(selectedClient);
 
                 }
             }
@@ -2869,7 +2867,7 @@ public class PCController : MonoBehaviour
                 // Uploaded files use the texture GUID as the key for the full image and GUID +
                 // "_s" for the thumbnail, the same keys GetSaveRoomSolutionData sends. For GUID
                 // "a1" the keys are "a1" and "a1_s".
-                string ResultUrl = item.gUID + "_s";
+                string smallImageKey = item.gUID + "_s";
                 foreach (var fileLoad in data.Result.UploadedFileUrls)
                 {
                     if (fileLoad.Key == item.gUID && !string.IsNullOrEmpty(fileLoad.Url))
@@ -2877,7 +2875,7 @@ public class PCController : MonoBehaviour
                         item.downLoadUrl = fileLoad.Url;
                         item.downLoadAllUrl = fileLoad.Url;
                     }
-                    else if (fileLoad.Key == ResultUrl && !string.IsNullOrEmpty(fileLoad.Url))
+                    else if (fileLoad.Key == smallImageKey && !string.IsNullOrEmpty(fileLoad.Url))
                     {
                         item.SmallImageUrl = fileLoad.Url;
                     }
@@ -3299,7 +3297,7 @@ public class PCController : MonoBehaviour
 
         // The whole design is written to a local text file named after its GUID and uploaded with
         // the images. On macOS the file goes under the panorama path.
-        string context = JsonMapper.ToJson(dto);
+        string designJson = JsonMapper.ToJson(dto);
         string designFilePath = ShareMethods.ReturnChoosePath(dto.gUID + ".txt",
    ShareMethods.currentProgramData.id.ToString());
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer)
@@ -3308,27 +3306,27 @@ public class PCController : MonoBehaviour
        ShareMethods.currentProgramData.id.ToString());
         }
 
-        ShareMethods.CreateU3dLogFile(designFilePath, context, 0);
+        ShareMethods.CreateU3dLogFile(designFilePath, designJson, 0);
 
         //上传本地方案布局
         paths.Add(designFilePath);
 
 
-        foreach (var temp in dto.roomProSubTexs)
+        foreach (var subTex in dto.roomProSubTexs)
         {
-            if (temp == null || temp.DeleteStatus == 1)
+            if (subTex == null || subTex.DeleteStatus == 1)
             {
                 continue;
             }
             //上传远程噶造泥土安 图片，并收集返回的路径
-            if (!string.IsNullOrEmpty(temp.GuiZaoNiTuAnImageURL))
+            if (!string.IsNullOrEmpty(subTex.GuiZaoNiTuAnImageURL))
             {
                 // Unlike the textures above, only remote "http" URLs of these images are
                 // collected, and local paths are skipped.
-                int guizaoIndex = temp.GuiZaoNiTuAnImageURL.ToLower().IndexOf("http");
+                int guizaoIndex = subTex.GuiZaoNiTuAnImageURL.ToLower().IndexOf("http");
                 if (guizaoIndex == 0)
                 {
-                    paths.Add(temp.GuiZaoNiTuAnImageURL);
+                    paths.Add(subTex.GuiZaoNiTuAnImageURL);
                 }
             }
         }
@@ -3538,15 +3536,14 @@ public class PCController : MonoBehaviour
     {
         // The menu is saved to the local file only when the request succeeds; otherwise the error
         // is shown and the old file is kept.
-        personGetClientMenuMataData(ZFTools.GetCustomerID(), Callback);
+        personGetClientMenuMataData(ZFTools.GetCustomerID(), SaveClientMenuCallback);
     }
 
-    private void Callback(bool state, GetClientMeunMateResponseData data)
+    private void SaveClientMenuCallback(bool state, GetClientMeunMateResponseData data)
     {
         if (data.IsOperationSuccess)
         {
-            string str = JsonMapper.ToJson(data);
-            ZFTools.SaveLeftMenuTxt(str);
+            ZFTools.SaveLeftMenuTxt(JsonMapper.ToJson(data));
 
         }
         else
@@ -4256,17 +4253,17 @@ public class PCController : MonoBehaviour
     #region 运行cmd命令
     public void runCMD(string localURL)
     {
-        string temp = Application.dataPath;
+        string downloaderPath = Application.dataPath;
         // Application.dataPath ends in the data folder, so cutting at the last '/' gives its
         // parent. For example, "C:/App/Design_Data" becomes "C:/App/RawDownload.exe".
-        int tempPos = temp.LastIndexOf("/");
-        temp = temp.Remove(tempPos + 1) + "RawDownload.exe";
-        string strection = System.IO.Path.GetExtension(localURL);
+        int lastSlash = downloaderPath.LastIndexOf("/");
+        downloaderPath = downloaderPath.Remove(lastSlash + 1) + "RawDownload.exe";
+        string extension = System.IO.Path.GetExtension(localURL);
 
-        string prcName = null;
+        string processPath = null;
         try
         {
-            prcName = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+            processPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
         }
         catch (Exception)
         {
@@ -4275,12 +4272,12 @@ public class PCController : MonoBehaviour
         }
         // For a .rar package the current executable's file name is passed as a second argument
         // after the download path.
-        if (strection.Contains("rar"))
+        if (extension.Contains("rar"))
         {
-            localURL = localURL + " " + System.IO.Path.GetFileName(prcName);
+            localURL = localURL + " " + System.IO.Path.GetFileName(processPath);
         }
 
-        TestDownload.Shell32Data.RunDownLoadExe(temp, localURL);
+        TestDownload.Shell32Data.RunDownLoadExe(downloaderPath, localURL);
         // The app quits right after starting the downloader.
         Application.Quit();
     }
