@@ -57,7 +57,7 @@ public static class Scenes
         Child(scene3D.transform, "Camera3D", typeof(Camera), typeof(TBOrbit));
         scene3D.AddComponent<GlobalObject>();
         Fill(Root("HouseUIManger", typeof(HouseUIManger)));
-        GameObject ui = Canvas(true);
+        Canvas(true);
         RightBottomPanel menu = PlayerHost.Find("Canvas/RightBottomPanel").GetComponent<RightBottomPanel>();
         menu.menu2dPanel.AddComponent<RightBottomBase>();
         menu.menu2dPanel.AddComponent<PanelMoveYEvent>();
@@ -77,8 +77,7 @@ public static class Scenes
         Type[] windows = typeof(UIBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(UIBase)) && !t.IsAbstract && t != typeof(UIBaseManger) && (design || !bars.Contains(t))).OrderBy(t => t.Name).ToArray();
         foreach (Type t in windows)
         {
-            GameObject go = Child(ui.transform, t.Name, t);
-            Fill(go);
+            Fill(Child(ui.transform, t.Name, t));
         }
         Templates(ui);
         return ui;

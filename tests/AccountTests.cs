@@ -10,7 +10,7 @@ public class AccountTests
     const string Seeded = "13800000001";
 
     [Fact]
-    public void AccountJob_LoginWithTheSentCodeSetsRangeCustomerAndMembership()
+    public void Account_LoginWithTheSentCodeSetsRangeCustomerAndMembership()
     {
         using (var w = new World())
         {
@@ -160,7 +160,7 @@ public class AccountTests
     }
 
     [Fact]
-    public void ClientsJob_PickerShowsPageOneAndHandsTheClickedClientOn()
+    public void Clients_PickerShowsPageOneAndHandsTheClickedClientOn()
     {
         using (var w = new World())
         {

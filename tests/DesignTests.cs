@@ -48,7 +48,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void NewDesignJob_OpensSceneOneWithAnUnsavedSolution()
+    public void NewDesign_OpensSceneOneWithAnUnsavedSolution()
     {
         using (var w = new World())
         {
@@ -62,7 +62,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void SaveJob_SaveButtonOpensTheDialogAndSavesWithUploadedUrls()
+    public void Save_SaveButtonOpensTheDialogAndSavesWithUploadedUrls()
     {
         using (var w = new World())
         {
@@ -185,7 +185,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void OpenSavedDesignJob_PatchesFromTheRecordAndStoresProducts()
+    public void OpenSavedDesign_PatchesFromTheRecordAndStoresProducts()
     {
         using (var w = new World())
         {
@@ -212,7 +212,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void OpenTemporaryJob_OpensTheCacheFetchingOnlyMissingProducts()
+    public void OpenTemporary_OpensTheCacheFetchingOnlyMissingProducts()
     {
         using (var w = new World())
         {
@@ -240,7 +240,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void SolutionListJob_ListsAndDeletesWhatWasSaved()
+    public void SolutionList_ListsAndDeletesWhatWasSaved()
     {
         using (var w = new World())
         {

@@ -120,9 +120,9 @@ namespace UnityEngine
                     }
                     continue;
                 }
-                float a = (lo - o[i]) / d[i], e = (hi - o[i]) / d[i];
-                near = Math.Max(near, Math.Min(a, e));
-                far = Math.Min(far, Math.Max(a, e));
+                float tLo = (lo - o[i]) / d[i], tHi = (hi - o[i]) / d[i];
+                near = Math.Max(near, Math.Min(tLo, tHi));
+                far = Math.Min(far, Math.Max(tLo, tHi));
             }
             return near <= far ? near : -1;
         }
