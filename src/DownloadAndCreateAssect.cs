@@ -56,8 +56,8 @@ public partial class DownloadAndCreateAssect : MonoBehaviour
             GameObject RotationToRay = new GameObject("RotationToRay");
             RotationToRay.transform.position = SetFurnture.transform.position;
             RotationToRay.transform.parent = Parent;
-            // largerSide is the larger of the box's x and z sizes. It only sets a first offset, which
-            // the sampling loop overwrites straight away.
+            // largerSide is the larger of the box's x and z sizes. It only sets a first offset,
+            // which the sampling loop overwrites straight away.
             float largerSide = BoundsSize.z;
             if (BoundsSize.x > largerSide)
             {
